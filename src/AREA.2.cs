@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum AREA
+{
+	Retaliate,
+	Hurt_Heal,
+	Zombification,
+	Fasten,
+	Slowen,
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Plays a random clip every 2 to 30 seconds if audio is enabled.
+/// </summary>
+[Serializable]
+public class randomSound : MonoBehaviour
+{
+    public AudioClip[] clips;
+
+    public bool freqOrder;
+
+    private float minTime;
+
+    private float maxTime;
+
+    private float time;
+
+    public randomSound()
+    {
+        minTime = 2f;
+        maxTime = 30f;
+    }
+
+    public virtual void Start()
+    {
+        time = UnityEngine.Random.Range(minTime, maxTime);
+    }
+
+    public virtual void Update()
+    {
+        time -= Time.deltaTime;
+        if (!(time > 0))
+        {
+            time = UnityEngine.Random.Range(minTime, maxTime);
+            if (audio.enabled)
+            {
+                audio.PlayOneShot(clips[chooseSound()], 0.5f);
+            }
+        }
+    }
+
+    /// <summary>
+    /// With freqOrder, clip k is chosen with probability about 1/2^(k+1); for example, a roll of
+    /// 0.3 gives index 1.
+    /// </summary>
+    public virtual int chooseSound()
+    {
+        float num = 1f;
+        float num2 = UnityEngine.Random.Range(0f, 1f);
+        int num3 = 0;
+        if (freqOrder)
+        {
+            while (true)
+            {
+                num -= num / 2f;
+                if (!(num2 < num))
+                {
+                    break;
+                }
+                // When the halving passes the last clip, the result wraps to index 0.
+                if (num3 >= clips.Length - 1)
+                {
+                    num3 = 0;
+                    break;
+                }
+                num3++;
+            }
+        }
+        else
+        {
+            // Uniform choice; a roll of exactly 1 would give clips.Length, which is out of range.
+            num3 = Mathf.FloorToInt(num2 * clips.Length);
+        }
+        return num3;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
