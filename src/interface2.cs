@@ -102,13 +102,13 @@ public class interface2 : MonoBehaviour
 			levelizeIA();
 			dizzy2 = UnityEngine.Random.Range(0, IADizzyMaxTime);
 		}
+		data = (gameStatics) this.gameObject.GetComponent(typeof(gameStatics));
 		int i = 0;
 		for (; i < 5; i++) times[i] = ((general)data.ejercito1[i].GetComponent(typeof(general))).time;
 		i = 0;
 		for (; i < 5; i++) times2[i] = ((general)data.ejercito2[i].GetComponent(typeof(general))).time;
 		j1 = statics.j1;
 		j2 = statics.j2;
-		data = (gameStatics) this.gameObject.GetComponent(typeof(gameStatics));
 		statics.lanes = bars.Length;
 	}
 
@@ -632,13 +632,12 @@ public class interface2 : MonoBehaviour
 			score += enemy / (enemy + own + 1f);
 			scores[lane] = Mathf.Abs(score);
 		}
-		int best = 0;
+		int best = -1;
 		lane = 0;
-		// The best score is searched among unblocked lanes only; when lane 0 is blocked but keeps
-		// the highest score, no candidate may match and -1 comes back.
+		// The best score is searched among unblocked lanes only.
 		for (; lane < scores.Length; lane++)
 			if ((!b || !blocks2[lane].check()) && (b || !blocks[lane].check()))
-				if (!(scores[lane] <= scores[best])) best = lane;
+				if (best == -1 || !(scores[lane] <= scores[best])) best = lane;
 		// Ties for the best score are split at random; the lane is returned boxed, with -1 when
 		// none is available.
 		ArrayList candidates = new ArrayList();

@@ -127,11 +127,9 @@ public class interfacee : UnityEngine.MonoBehaviour {
             for (int k = 0; k < bars2.Length; k++) if (!touch) {
                 if (bars2[k].GetComponent<selbar>().col) lane2 = k;
             } else if (bars2[k].GetComponent<selbar1>().check(touch2)) lane2 = k;
-            // Unlike player one's branch, the point is read every frame, even when no squad is
-            // being dragged.
-            UnityEngine.Vector3 point2;
-            if (touch) point2 = (UnityEngine.Vector3)UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().check(touch2); else point2 = UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().currentCol;
             if (actual2) {
+                UnityEngine.Vector3 point2;
+                if (touch) point2 = (UnityEngine.Vector3)UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().check(touch2); else point2 = UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().currentCol;
                 if (statics.mode != 0 && lane2 != -1) {
                     // The snap search starts from discr[11] rather than discr[0], which needs
                     // discr to have at least 12 entries.
@@ -375,6 +373,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 int kind = UnityEngine.Random.Range(0, 5);
                 // Deployment goes ahead only if this type is off cooldown and under its unit cap.
                 if (check(kind, false)) {
+                    squad = maker(kind, false);
                     int lane = UnityEngine.Random.Range(0, bars.Length);
                     if (squad) {
                         foreach (UnityEngine.Transform child in squad.transform) {
@@ -398,6 +397,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 t1 = UnityEngine.Random.Range(0.1f, 1f);
                 int kind2 = UnityEngine.Random.Range(0, 5);
                 int lane2 = UnityEngine.Random.Range(0, bars2.Length);
+                if (check(kind2, true)) squad2 = maker(kind2, true);
                 if (squad2) {
                     foreach (UnityEngine.Transform child in squad2.transform) {
                         if (child.GetComponent<general>().count > 0) {
