@@ -75,6 +75,9 @@ namespace UnityEngine
 			var queue = awakeQueue.ToList();
 			awakeQueue.Clear();
 			foreach (var c in queue) Awake(c);
+			// What Awake destroyed (a spare copy of a kept object) is gone before the level's first frame.
+			foreach (var d in doomed.Where(d => d.at <= Time.time).ToList()) { doomed.Remove(d); Kill(d.obj); }
+			objects.RemoveAll(g => g.dead);
 		}
 
 		internal static void Added(Component c)
