@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		public static Dictionary<string, Action> Levels = new Dictionary<string, Action>();
 		public static List<string> Events = new List<string>();
-		public static int Errors;
+		public static int Errors;                       // script exceptions and Debug.LogError, not the engine's own messages
 		public static List<GuiCall> Gui = new List<GuiCall>();
 		public const float Step = 1 / 30f;
 
@@ -292,7 +292,7 @@ namespace UnityEngine
 				Invoke(b, m, args);
 			}
 			if (!found && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError($"SendMessage {name} has no receiver! ({g.name})");
+				Events.Add($"error SendMessage {name} has no receiver! ({g.name})");
 		}
 
 		internal static void Broadcast(GameObject g, string name, object value, bool hasValue, SendMessageOptions options)
@@ -303,7 +303,7 @@ namespace UnityEngine
 			bool any = all.Any(o => o.components.OfType<MonoBehaviour>().Any(b => Method(b.GetType(), name) != null));
 			foreach (var o in all) Send(o, name, value, hasValue, SendMessageOptions.DontRequireReceiver);
 			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError($"BroadcastMessage {name} has no receiver! ({g.name})");
+				Events.Add($"error BroadcastMessage {name} has no receiver! ({g.name})");
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
