@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Example;
 using UnityEngine;
 
@@ -8,6 +10,10 @@ using UnityEngine;
 // The start's steps for a test: the engine's state and the game's statics are process-wide, so each test begins afresh.
 public static class Game {
 	public static string Data;
+	static readonly FieldInfo[] fields = typeof(statics).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+	static readonly object[] first = fields.Select(f => Copy(f.GetValue(null))).ToArray();
+
+	static object Copy(object v) { return v is Array a ? a.Clone() : v; }
 
 	// A new run of the start on a fresh data folder, or on `data` to restart over saved progress.
 	public static void New(string data = null) {
@@ -15,7 +21,7 @@ public static class Game {
 		Levels.Register();
 		Data = data ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Host.UseData(Data);
-		typeof(statics).TypeInitializer.Invoke(null, null); // statics' fields as a new process has them
+		for (int i = 0; i < fields.Length; i++) if (!fields[i].IsLiteral && !fields[i].IsInitOnly) fields[i].SetValue(null, Copy(first[i])); // as a new process has them
 		statics.reset();
 	}
 
