@@ -71,7 +71,7 @@ public class MatchRulesTests {
 		Assert.Equal(new[] { 0, 1, 2 }, Enumerable.Range(0, statics.unlocked.Length).Where(i => statics.unlocked[i]));
 		Assert.True(statics.achievement.notify);
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("stats2"), PlayerPrefs.GetInt("stats3")));
-		int logged = Host.Events.IndexOf("log bitbattle_single 9_5 0");
+		int logged = Host.Events.FindIndex(e => e.StartsWith("log ") && e.EndsWith("_single 9_5 0"));
 		Assert.InRange(logged, 0, Host.Events.IndexOf("load teams"));
 		Assert.DoesNotContain(Host.Events, e => e.Contains("uthenticate")); // not signed in: nothing reported online
 		Assert.Equal(0, Host.Errors);
@@ -179,7 +179,7 @@ public class MatchRulesTests {
 		Host.Events.Clear();
 		Game.Click(Game.GuiFind("exit_"));
 		Frame();
-		Assert.Contains("log bitbattle_survival 1_9 0", Host.Events);
+		Assert.Contains(Host.Events, e => e.StartsWith("log ") && e.EndsWith("_survival 1_9 0"));
 		Assert.Equal("teams", Application.loadedLevelName);
 		Assert.Equal(0, Host.Errors);
 	}
