@@ -32,8 +32,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material _material;
 		public Material material { get => _material ??= new Material(); set => _material = value; }
-		public Material sharedMaterial { get => material; set => _material = value; }
-		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 	}
 
 	public class Texture : Object
@@ -155,7 +153,6 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode) =>
 			velocity += mode == ForceMode.Force ? force / mass * 0.02f : mode == ForceMode.Impulse ? force / mass : mode == ForceMode.Acceleration ? force * 0.02f : force;
 		public void AddRelativeTorque(Vector3 torque) => angularVelocity += transform.rotation * torque / mass * 0.02f;
-		public void AddTorque(Vector3 torque) => angularVelocity += torque / mass * 0.02f;
 		internal void Move(float dt)
 		{
 			if (isKinematic || dt <= 0) return;

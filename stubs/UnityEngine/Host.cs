@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		public static Dictionary<string, Action> Levels = new Dictionary<string, Action>();
 		public static List<string> Events = new List<string>();
-		public static int Errors;                       // script exceptions and Debug.LogError, not the engine's own messages
+		public static int Errors;                       // script exceptions, not the engine's own messages
 		public static List<GuiCall> Gui = new List<GuiCall>();
 		public const float Step = 1 / 30f;
 
@@ -314,8 +314,6 @@ namespace UnityEngine
 			Resume(c);
 			return c;
 		}
-
-		internal static void StopCoroutines(MonoBehaviour owner) => coroutines.RemoveAll(c => c.owner == (object)owner);
 
 		static void StepCoroutines()
 		{

@@ -15,7 +15,6 @@ namespace UnityScript.Lang
 		public int Push(object value) { items.Add(value); return items.Count; }
 		public void Add(object value) => items.Add(value);
 		public void RemoveAt(int i) => items.RemoveAt(i);
-		public void Remove(object value) => items.Remove(value);
 		public void Clear() => items.Clear();
 		public IEnumerator GetEnumerator() => items.ToArray().GetEnumerator();
 		public int Count => items.Count;

@@ -72,17 +72,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		public T GetComponent<T>() where T : Component => GetComponent(typeof(T)) as T;
 		public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
-		public Component GetComponentInChildren(Type type)
-		{
-			var c = GetComponent(type);
-			if (c) return c;
-			foreach (Transform t in transform)
-			{
-				c = t.gameObject.GetComponentInChildren(type);
-				if (c) return c;
-			}
-			return null;
-		}
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -102,7 +91,6 @@ namespace UnityEngine
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 		public Camera camera => GetComponent<Camera>();
 
-		public bool CompareTag(string t) => tag == t;
 		public void SendMessage(string methodName) => Host.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => Host.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => Host.Send(this, methodName, null, false, options);
@@ -120,8 +108,6 @@ namespace UnityEngine
 			var t = root.transform.Find(string.Join("/", parts.Skip(1)));
 			return t ? t.gameObject : null;
 		}
-		public static GameObject FindWithTag(string tag) => Host.Live.FirstOrDefault(g => g.tag == tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Host.Live.Where(g => g.tag == tag).ToArray();
 	}
 
 	public class Component : Object
@@ -143,8 +129,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() where T : Component => go.GetComponent<T>();
 		public Component[] GetComponents(Type type) => go.GetComponents(type);
-		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
-		public bool CompareTag(string t) => go.tag == t;
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
@@ -164,8 +148,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 		public static void print(object message) => Debug.Log(message);
-		public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Host.StopCoroutines(this);
 	}
 
 	public sealed class Coroutine
@@ -208,8 +190,8 @@ namespace UnityEngine
 		}
 		internal void SetParentRaw(Transform p) { _parent = p; p?.children.Add(this); }
 		public Transform root => _parent ? _parent.root : this;
-		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
+		public int childCount => children.Count;
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -223,7 +205,6 @@ namespace UnityEngine
 			var v = Quaternion.Inverse(localRotation) * (l - localPosition);
 			return new Vector3(v.x / localScale.x, v.y / localScale.y, v.z / localScale.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public Vector3 position
 		{
 			get => _parent ? _parent.TransformPoint(localPosition) : localPosition;
@@ -236,7 +217,6 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale => _parent ? Vector3.Scale(_parent.lossyScale, localScale) : localScale;
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 forward => rotation * Vector3.forward;
@@ -249,8 +229,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Translate(Vector3 t) => Translate(t, Space.Self);
-		public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.Self ? rotation * t : t;
 
 		public Transform Find(string path)
 		{

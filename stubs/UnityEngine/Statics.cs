@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale = 1;
-		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount { get; private set; }
 		internal static void Reset() { deltaTime = time = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
 		internal static void Advance(float dt)
@@ -47,7 +46,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount => 1;
 	}
 
 	// The host sets the mouse, fingers and keys before a frame; the frame derives what was pressed and released.
@@ -92,8 +90,6 @@ namespace UnityEngine
 			foreach (var id in fingers.Where(p => p.Value.lifted).Select(p => p.Key).ToList()) fingers.Remove(id);
 			foreach (var f in fingers.Values) { f.began = false; f.last = f.pos; }
 		}
-		public static Touch GetTouch(int i) => touches[i];
-		public static bool GetMouseButton(int b) => b == 0 && mouseHeld;
 		public static bool GetMouseButtonDown(int b) => b == 0 && down;
 		public static bool GetMouseButtonUp(int b) => b == 0 && up;
 		public static bool GetKeyDown(KeyCode k) => pressed.Contains(k);
@@ -119,7 +115,6 @@ namespace UnityEngine
 		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
 		public int fontSize;
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { name = other.name; normal = other.normal; hover = other.hover; active = other.active; fontSize = other.fontSize; }
 	}
 
 	// Nothing is drawn: every call is recorded in Host.Gui with what, texture name or text, rect on screen and colour.
@@ -205,13 +200,10 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> registry = new Dictionary<string, Object>();
 		public static void Register(string name, Object o) => registry[name] = o;
 		public static Object Load(string path) => registry.TryGetValue(path, out var o) ? o : null;
-		public static Object Load(string path, Type type) => Load(path) is Object o && type.IsInstanceOfType(o) ? o : null;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) => Host.Events.Add("log " + message);
-		public static void LogWarning(object message) => Host.Events.Add("log warning " + message);
-		public static void LogError(object message) { Host.Errors++; Host.Events.Add("error " + message); }
 	}
 }
