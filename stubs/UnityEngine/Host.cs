@@ -33,7 +33,7 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		public static IEnumerable<GameObject> Live => objects.Where(g => g.live).ToList();
+		public static IEnumerable<GameObject> Live => objects.Where(g => g.live);
 		internal static void Register(GameObject g) => objects.Add(g);
 
 		public static void Reset()
@@ -75,9 +75,7 @@ namespace UnityEngine
 			var queue = awakeQueue.ToList();
 			awakeQueue.Clear();
 			foreach (var c in queue) Awake(c);
-			// What Awake destroyed (a spare copy of a kept object) is gone before the level's first frame.
-			foreach (var d in doomed.Where(d => d.at <= Time.time).ToList()) { doomed.Remove(d); Kill(d.obj); }
-			objects.RemoveAll(g => g.dead);
+			Reap(); // what Awake destroyed (a spare copy of a kept object) is gone before the level's first frame
 		}
 
 		internal static void Added(Component c)
@@ -130,9 +128,14 @@ namespace UnityEngine
 					Call(b, "OnGUI");
 				}
 			Input.EndFrame();
+			Reap();
+			if (pendingLevel != null) Load(pendingLevel);
+		}
+
+		static void Reap()
+		{
 			foreach (var d in doomed.Where(d => d.at <= Time.time).ToList()) { doomed.Remove(d); Kill(d.obj); }
 			objects.RemoveAll(g => g.dead);
-			if (pendingLevel != null) Load(pendingLevel);
 		}
 
 		internal static void Destroy(Object o, float t)
