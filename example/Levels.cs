@@ -90,8 +90,7 @@ namespace Example {
 		}
 
 		static Transform Child(string name, Transform parent, bool renderer = false) {
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent;
+			GameObject go = Part(name, parent);
 			if (renderer) go.AddComponent<Renderer>();
 			return go.transform;
 		}
