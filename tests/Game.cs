@@ -31,12 +31,19 @@ public static class Game {
 		Host.Load(level);
 	}
 
+	public static void Frame() { Host.Frame(Host.Step); }
+
+	public static GameObject Live(string name) { return Host.Live.First(g => g.name == name); }
+
+	// The units (objects with a general) of one side's tag.
+	public static GameObject[] Units(string tag) { return Host.Live.Where(g => g.tag == tag && g.GetComponent<general>() != null).ToArray(); }
+
 	public static void Click(float x, float y) {
 		Input.mousePosition = new Vector3(x, y, 0);
 		Input.mouseHeld = true;
-		Host.Frame(Host.Step);
+		Frame();
 		Input.mouseHeld = false;
-		Host.Frame(Host.Step);
+		Frame();
 	}
 
 	public static void Click(Vector2 p) { Click(p.x, p.y); }

@@ -1,12 +1,11 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // The match-side jobs (the match, charge bars, squads, tutorial, minigame, units' parts, dressing), each run from the start.
 public class MatchJobTests {
 	static readonly float[] LaneY = { 400, 320, 240, 160 };
-
-	static void Frame() { Host.Frame(Host.Step); }
 
 	// Touch unit button u (one human: x 184 + 108 u, y 44).
 	static void Pick(int u) { Input.SetTouch(1, new Vector2(184 + 108 * u, 44)); Frame(); }
@@ -20,10 +19,6 @@ public class MatchJobTests {
 		Game.Click(r.center.x, Screen.height - r.center.y);
 		Frame();
 	}
-
-	static GameObject[] Units(string tag) { return Host.Live.Where(g => g.tag == tag && g.GetComponent<general>() != null).ToArray(); }
-
-	static GameObject Live(string name) { return Host.Live.First(g => g.name == name); }
 
 	static bool Drawn(string tex) { return Host.Gui.Any(g => g.content == tex); }
 

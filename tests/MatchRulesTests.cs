@@ -2,14 +2,12 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // Score, clock and end of match (marker), the stats and skulls at a match's end, the computer players, and the mends of issue 7.
 public class MatchRulesTests {
-	static void Frame() { Host.Frame(Host.Step); }
-	static GameObject Live(string name) { return Host.Live.First(g => g.name == name); }
 	static marker Points() { return Live("points").GetComponent<marker>(); }
 	static T Scripts<T>() where T : Component { return Live("scripts").GetComponent<T>(); }
-	static GameObject[] Units(string tag) { return Host.Live.Where(g => g.tag == tag && g.GetComponent<general>() != null).ToArray(); }
 	static string[] Drawn() { return Host.Gui.Where(g => g.what == "DrawTexture").Select(g => g.content).ToArray(); }
 	static void Until(System.Func<bool> done, float seconds) { for (int i = 0; i < seconds * 30 && !done(); i++) Frame(); }
 	static object Get(object o, string field) { return o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }

@@ -2,13 +2,10 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // The menu-side jobs, each run from the start through example/'s levels.
 public class MenuJobTests {
-	internal static GameObject Live(string name) { return Host.Live.First(g => g.name == name); }
-
-	static void Frame() { Host.Frame(Host.Step); }
-
 	static void Tap(Vector2 p) {
 		Input.SetTouch(0, p); Frame();
 		Input.LiftTouch(0); Frame();

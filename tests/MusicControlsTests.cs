@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // The music player and director, the lane bars' pointer checks and the back key.
 public class MusicControlsTests {
@@ -11,8 +12,6 @@ public class MusicControlsTests {
 	static string[] Sorted(IEnumerable<string> s) { return s.OrderBy(t => t, StringComparer.Ordinal).ToArray(); }
 
 	static int[] Span(int min, int max) { return Enumerable.Range(min, max - min + 1).ToArray(); }
-
-	static void Frame() { Host.Frame(Host.Step); }
 
 	// The clips started during `seconds` of frames, with the time each started.
 	static List<(float t, string clip)> Heard(float seconds) {
