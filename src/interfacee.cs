@@ -59,6 +59,10 @@ public class interfacee : UnityEngine.MonoBehaviour {
     public virtual void Update() {
         bool canPlace = true;
         int lane = -1;
+        // There is no countdown here, so the match clock starts on the first frame, once every
+        // Start has run.
+        marker points = UnityEngine.GameObject.Find("points").GetComponent<marker>();
+        if (!points.started) points.gameObject.SendMessage("startTime");
         // Each cooldown counts up by frame time until it reaches max (5 s). It can pass max by up
         // to one frame, and the checks use >= so the overshoot does no harm.
         for (int k = 0; k < 5; k++) if (!(ej1[k] >= max)) ej1[k] = ej1[k] + UnityEngine.Time.deltaTime;

@@ -82,6 +82,8 @@ public class MatchJobTests {
 		Random.seed = 3;
 		Game.Start("squads", 1);
 		Host.Run(6);
+		marker points = Live("points").GetComponent<marker>();
+		Assert.Equal(statics.times[statics.time] - 6, points.m * 60 + points.s); // the clock ticks from the first frame
 		Input.SetTouch(1, new Vector2(33, 33)); Frame();   // squad button 0
 		Input.SetTouch(1, new Vector2(200, LaneY[1])); Frame();
 		GameObject squad = Live("pirate(Clone)");
