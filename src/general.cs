@@ -55,6 +55,8 @@ public class general  : MonoBehaviour
      	index = i;
      	if (GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2)
 	     	(GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2).live(index, line, invert);
+     	if (GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee)
+	     	(GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee).live(index, invert);
     	if (invert) {
 			gameObject.tag = "1";
     	}
@@ -150,6 +152,8 @@ public class general  : MonoBehaviour
     public void defunt() {
     	if (statics.mode != 3 && GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2)
     		(GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2).defunt(index, line, invert);
+    	if (statics.mode != 3 && GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee)
+    		(GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee).defunt(index, invert);
     	// After RemoveAt the next element moves into slot i and is skipped, which matters only if
     	// the unit was listed twice.
     	var t = invert ? data.players1 : data.players0;
@@ -162,6 +166,8 @@ public class general  : MonoBehaviour
     	BroadcastMessage("Vanished", SendMessageOptions.DontRequireReceiver);
     	if (statics.mode != 3 && GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2)
 			(GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2).defunt(index, line, invert);
+		if (statics.mode != 3 && GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee)
+			(GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee).defunt(index, invert);
 		// The points object gets one message per point, with the team that lost the unit.
 		for (var i = 0; i < points; i++)
 			GameObject.Find("points").SendMessage("one", invert);
@@ -173,6 +179,8 @@ public class general  : MonoBehaviour
 	public void bye() {
     	if (statics.mode != 3 && GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2)
 			(GameObject.Find("scripts").GetComponent(typeof(interface2)) as interface2).defunt(index, line, invert);
+		if (statics.mode != 3 && GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee)
+			(GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee).defunt(index, invert);
 		doUnChild();
     	Destroy(gameObject);
 

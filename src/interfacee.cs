@@ -101,9 +101,10 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 }
                 if (!touch) {
                     if (UnityEngine.Input.GetMouseButtonUp(0)) {
-                        // A valid drop activates every unit and restarts this type's cooldown at
-                        // 0. An invalid drop destroys the squad. Either way the drag ends.
-                        if (canPlace) {
+                        // A valid drop over a lane activates every unit and restarts this type's
+                        // cooldown at 0. An invalid drop, or one off the lanes, destroys the squad.
+                        // Either way the drag ends.
+                        if (canPlace && lane != -1) {
                             foreach (UnityEngine.Transform child in actual.transform) child.GetComponent<general>().activate(actualid, 0);
                             ej1[actualid] = 0;
                         } else UnityEngine.Object.Destroy(actual);
@@ -114,7 +115,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                         // Both Ended and Canceled count as a release, so a touch the system
                         // cancels still ends the drag instead of leaving it held.
                         if (finger.phase == UnityEngine.TouchPhase.Ended || finger.phase == UnityEngine.TouchPhase.Canceled) if (finger.fingerId == touch1) {
-                            if (canPlace) {
+                            if (canPlace && lane != -1) {
                                 foreach (UnityEngine.Transform child in actual.transform) child.GetComponent<general>().activate(actualid, 0);
                                 ej1[actualid] = 0;
                             } else UnityEngine.Object.Destroy(actual);
@@ -156,7 +157,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 }
                 if (!touch) {
                     if (UnityEngine.Input.GetMouseButtonUp(0)) {
-                        if (canPlace2) {
+                        if (canPlace2 && lane2 != -1) {
                             foreach (UnityEngine.Transform child in actual2.transform) child.GetComponent<general>().activate(actualid2, 0);
                             ej2[actualid2] = 0;
                         } else UnityEngine.Object.Destroy(actual2);
@@ -165,7 +166,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 } else {
                     foreach (UnityEngine.Touch finger in UnityEngine.Input.touches) {
                         if (finger.phase == UnityEngine.TouchPhase.Ended || finger.phase == UnityEngine.TouchPhase.Canceled) if (finger.fingerId == touch2) {
-                            if (canPlace2) {
+                            if (canPlace2 && lane2 != -1) {
                                 foreach (UnityEngine.Transform child in actual2.transform) child.GetComponent<general>().activate(actualid2, 0);
                                 ej2[actualid2] = 0;
                             } else UnityEngine.Object.Destroy(actual2);

@@ -14,7 +14,7 @@ public class musicDaemon : MonoBehaviour {
 	float vol = 1f;
 
 	public void Update () {
-		if (!on || held) return;
+		if (!on || held || !statics.music) return;
 		if (fading > 0) {
 			fading -= Time.deltaTime;
 			audio.volume = vol * Mathf.Max(fading, 0);

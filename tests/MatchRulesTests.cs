@@ -305,5 +305,33 @@ public class MatchRulesTests {
 		Host.Run(0.5f);
 		Assert.Equal(0, Host.Errors);
 	}
-}
 
+	// issue 16, mend 1
+	[Fact]
+	public void ASquadLiftedOffTheLanesIsDestroyedNotPlaced() {
+		Game.Start("squads", 0);
+		Host.Run(6);
+		Input.SetTouch(1, new Vector2(33, 33)); Frame();   // squad button 0
+		Input.SetTouch(1, new Vector2(200, 320)); Frame(); // over lane 1
+		Input.SetTouch(1, new Vector2(33, 33)); Frame();   // back onto the cancel strip
+		Input.LiftTouch(1); Frame();
+		Assert.DoesNotContain(Host.Live, g => g.name == "pirate(Clone)");
+		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, Scripts<interfacee>().living);
+		Assert.Equal(0, Host.Errors);
+	}
+
+	// issue 16, mend 2
+	[Fact]
+	public void TheSquadMatchCountsEachTypesLivingUnitsFromPlacementToTheGoal() {
+		Game.Start("squads", 0);
+		Host.Run(6);
+		interfacee squads = Scripts<interfacee>();
+		Input.SetTouch(2, new Vector2(767, 33)); Frame();
+		Input.SetTouch(2, new Vector2(600, 240)); Frame();
+		Input.LiftTouch(2); Frame();
+		Assert.Equal(new[] { 3, 0, 0, 0, 0 }, squads.living2);
+		Until(() => Units("1").Length == 0, 60);
+		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, squads.living2);
+		Assert.Equal(0, Host.Errors);
+	}
+}

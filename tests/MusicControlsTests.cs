@@ -128,6 +128,17 @@ public class MusicControlsTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
+	// issue 16, mend 3
+	[Fact]
+	public void WithMusicOffALevelsFirstTrackDoesNotStart() {
+		Game.New();
+		statics.music = false;
+		Host.Load("credits");
+		Host.Run(1);
+		Assert.DoesNotContain(Host.Events, e => e.StartsWith("sound music "));
+		Assert.Equal(0, Host.Errors);
+	}
+
 	[Fact]
 	public void SelbarFollowsTheMouseRayAndTouchesOverItsLane() {
 		Game.Start("dist");
