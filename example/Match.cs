@@ -74,7 +74,9 @@ namespace Example {
 			f.camera.tag = "MainCamera";
 			Camera cam = f.camera.AddComponent<Camera>();
 			cam.orthographic = true; cam.orthographicSize = 6;
-			Source(f.camera, "Main Camera.music").enabled = false;
+			f.camera.transform.rotation = Quaternion.Euler(90, 0, 0); // looking straight down
+			AudioSource music = Source(f.camera, "Main Camera.music");
+			music.enabled = false; music.playOnAwake = true; // until musicote enables it
 			f.camera.AddComponent<musicote>();
 
 			GameObject floor = Thing("suelo", 0, -0.5f, -1);
@@ -147,7 +149,8 @@ namespace Example {
 		}
 
 		static progbar Prog(string name, bool inv) {
-			GameObject g = Thing(name, inv ? 7.5f : -7.5f, 0.05f, LaneZ[0]);
+			// The bar stands at the inner end progbar fits it to, so scaling it leaves its label there.
+			GameObject g = Thing(name, inv ? 5 : -5, 0.05f, LaneZ[0]);
 			progbar p = g.AddComponent<progbar>();
 			p.inv = inv;
 			p.graphic = new[] { Look(Part("graphic", g.transform), name + ".graphic") };

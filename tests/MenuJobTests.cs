@@ -121,6 +121,9 @@ public class MenuJobTests {
 		Assert.Contains(Host.Events, e => Enumerable.Range(1, 9).Any(i => e == "sound music library[" + i + "]"));
 		AudioSource music = statics.mDaemon.GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
+		Host.Load("charge");
+		Host.Run(5);
+		Assert.Contains("sound Main Camera Main Camera.music", Host.Events); // the charge match's own music after its countdown
 
 		statics.music = false; statics.sound = false;
 		Frame();

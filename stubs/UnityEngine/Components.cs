@@ -199,6 +199,12 @@ namespace UnityEngine
 		public bool loop, mute, playOnAwake = true;
 		bool playing, paused;
 		public bool isPlaying => playing && !paused && clip && (loop || time < clip.length);
+		// As the engine, a play-on-awake source with a clip plays when it becomes enabled.
+		public override bool enabled
+		{
+			get => base.enabled;
+			set { bool was = base.enabled; base.enabled = value; if (value && !was && playOnAwake && clip) Play(); }
+		}
 		public void Play()
 		{
 			if (!enabled || !gameObject.live) return;
