@@ -105,6 +105,7 @@ namespace Example {
 			init.centers = Enumerable.Range(0, 3).Select(i => Child("center" + i, null)).ToArray();
 			init.devs = Enumerable.Range(0, 4).Select(i => {
 				Transform dev = Child("dev" + i, null, true);
+				dev.position = new Vector3(0, 3, 0);
 				Transform graph = Child("graph", dev);
 				Child("graph0", graph, true);
 				Child("graph1", graph, true);
