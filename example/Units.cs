@@ -180,6 +180,7 @@ namespace Example {
 		static GameObject Colossus(GameObject u) {
 			colossuslegs c = u.AddComponent<colossuslegs>();
 			c.sound1 = Clip("colossus.sound1"); c.sound2 = Clip("colossus.sound2");
+			u.AddComponent<WalkEvents>();
 			Transform[] legs = new[] { 0.5f, -0.5f }.Select(x => {
 				GameObject leg = Part(x > 0 ? "legR" : "legL", u.transform, x, -0.3f);
 				Box(leg, new Vector3(0.6f, 0.4f, 0.6f), Vector3.zero, true);

@@ -144,6 +144,19 @@ public class UnitTests {
 	}
 
 	[Fact]
+	public void AWalkingColossusStompsWithEachFootInTurnAndStrikesAnEnemyAtItsFeet() {
+		Field();
+		GameObject colossus = Spawn(D.future[4], 0, 1), foe = Spawn(D.police[1], 0, 1, true);
+		foe.GetComponent<attack>().enabled = false; // so it freezes no one
+		Host.Events.Clear();
+		Host.Run(1.1f);
+		Assert.True(M(colossus).actualSpeed > 0);
+		Assert.Equal(new[] { "colossus.sound1", "colossus.sound2" }, Host.Events.Where(e => e.Contains("colossus.sound")).Select(e => e.Split(' ')[2]));
+		Assert.Equal(8 - 2 * 2.5f, M(foe).life);
+		Assert.Equal(0, Host.Errors);
+	}
+
+	[Fact]
 	public void AShooterThrowsEveryRatioAndWhereTheGrenadeLandsItsAreaHurtsEnemies() {
 		Field();
 		GameObject one = Spawn(D.medieval[2], -8, 1), two = Spawn(D.medieval[2], 8, 3, true);
