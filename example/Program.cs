@@ -6,24 +6,27 @@ using System.Reflection;
 using UnityEngine;
 
 namespace Example {
-	// dotnet run --project example -- LEVEL [--mode N] [--data DIR], then one command a line on standard input.
+	// dotnet run --project example -- LEVEL [--mode N] [--test] [--data DIR], then one command a line on standard input.
 	static class Program {
 		static int Main(string[] args) {
 			string level = null, data = "data";
 			int mode = -1;
+			bool test = false;
 			for (int i = 0; i < args.Length; i++) {
 				if (args[i] == "--mode") mode = int.Parse(args[++i]);
 				else if (args[i] == "--data") data = args[++i];
+				else if (args[i] == "--test") test = true;
 				else level = args[i];
 			}
 			if (level == null) {
-				Console.Error.WriteLine("usage: LEVEL [--mode N] [--data DIR]; commands: wait S, mouse X Y, click, down, up, touch ID X Y, lift ID, key NAME, gui, list, inspect NAME, set NAME SCRIPT FIELD VALUE");
+				Console.Error.WriteLine("usage: LEVEL [--mode N] [--test] [--data DIR]; commands: wait S, mouse X Y, click, down, up, touch ID X Y, lift ID, key NAME, gui, list, inspect NAME, set NAME SCRIPT FIELD VALUE");
 				return 2;
 			}
 			Levels.Register();
 			Host.UseData(data);
 			statics.reset();
 			if (mode >= 0) { statics.mode = mode; statics.setMode(); }
+			if (test) statics.test = true;
 			Host.Load(level);
 			Flush();
 			string line;
@@ -53,7 +56,7 @@ namespace Example {
 						Console.WriteLine("  " + g.what + " '" + g.content + "' " + R(g.rect) + " " + g.color);
 					break;
 				case "list":
-					foreach (GameObject go in Host.Live) Console.WriteLine(go.name + " " + go.tag + " " + go.transform.position);
+					foreach (GameObject go in Host.Live) Console.WriteLine(go.name + " " + go.tag + " " + go.transform.position + " " + go.transform.eulerAngles);
 					return;
 				case "inspect":
 					foreach (MonoBehaviour s in Scripts(a[1])) {
