@@ -73,6 +73,8 @@ public class interfacee : UnityEngine.MonoBehaviour {
             if (actual) {
                 UnityEngine.Vector3 point;
                 if (touch) point = (UnityEngine.Vector3)UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().check(touch1); else point = UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().currentCol;
+                // OnGUI's cancel strip, where a release cancels the drag even over a lane.
+                UnityEngine.Rect strip = new UnityEngine.Rect(0, 0, UnityEngine.Screen.width / 2 - UnityEngine.Screen.width / 12, UnityEngine.Screen.width / 12);
                 // With statics.mode != 0 the squad's x snaps to the nearest discr spot, but only
                 // while it is over a lane.
                 if (statics.mode != 0 && lane != -1) {
@@ -102,9 +104,9 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 if (!touch) {
                     if (UnityEngine.Input.GetMouseButtonUp(0)) {
                         // A valid drop over a lane activates every unit and restarts this type's
-                        // cooldown at 0. An invalid drop, or one off the lanes, destroys the squad.
-                        // Either way the drag ends.
-                        if (canPlace && lane != -1) {
+                        // cooldown at 0. An invalid drop, or one off the lanes or on the cancel
+                        // strip, destroys the squad. Either way the drag ends.
+                        if (canPlace && lane != -1 && !strip.Contains(UnityEngine.Input.mousePosition)) {
                             foreach (UnityEngine.Transform child in actual.transform) child.GetComponent<general>().activate(actualid, 0);
                             ej1[actualid] = 0;
                         } else UnityEngine.Object.Destroy(actual);
@@ -115,7 +117,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                         // Both Ended and Canceled count as a release, so a touch the system
                         // cancels still ends the drag instead of leaving it held.
                         if (finger.phase == UnityEngine.TouchPhase.Ended || finger.phase == UnityEngine.TouchPhase.Canceled) if (finger.fingerId == touch1) {
-                            if (canPlace && lane != -1) {
+                            if (canPlace && lane != -1 && !strip.Contains(finger.position)) {
                                 foreach (UnityEngine.Transform child in actual.transform) child.GetComponent<general>().activate(actualid, 0);
                                 ej1[actualid] = 0;
                             } else UnityEngine.Object.Destroy(actual);
@@ -135,6 +137,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
             if (actual2) {
                 UnityEngine.Vector3 point2;
                 if (touch) point2 = (UnityEngine.Vector3)UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().check(touch2); else point2 = UnityEngine.GameObject.Find("suelo").GetComponent<suelo>().currentCol;
+                UnityEngine.Rect strip2 = new UnityEngine.Rect(UnityEngine.Screen.width - UnityEngine.Screen.width / 12 * 5, 0, UnityEngine.Screen.width / 2 - UnityEngine.Screen.width / 12, UnityEngine.Screen.width / 12);
                 if (statics.mode != 0 && lane2 != -1) {
                     // The snap search starts from discr[11] rather than discr[0], which needs
                     // discr to have at least 12 entries.
@@ -157,7 +160,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 }
                 if (!touch) {
                     if (UnityEngine.Input.GetMouseButtonUp(0)) {
-                        if (canPlace2 && lane2 != -1) {
+                        if (canPlace2 && lane2 != -1 && !strip2.Contains(UnityEngine.Input.mousePosition)) {
                             foreach (UnityEngine.Transform child in actual2.transform) child.GetComponent<general>().activate(actualid2, 0);
                             ej2[actualid2] = 0;
                         } else UnityEngine.Object.Destroy(actual2);
@@ -166,7 +169,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 } else {
                     foreach (UnityEngine.Touch finger in UnityEngine.Input.touches) {
                         if (finger.phase == UnityEngine.TouchPhase.Ended || finger.phase == UnityEngine.TouchPhase.Canceled) if (finger.fingerId == touch2) {
-                            if (canPlace2 && lane2 != -1) {
+                            if (canPlace2 && lane2 != -1 && !strip2.Contains(finger.position)) {
                                 foreach (UnityEngine.Transform child in actual2.transform) child.GetComponent<general>().activate(actualid2, 0);
                                 ej2[actualid2] = 0;
                             } else UnityEngine.Object.Destroy(actual2);
@@ -197,15 +200,16 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 // while GUI rects measure it from the top. Moving the hit rect to y = 0 lines it
                 // up with the bottom row of buttons drawn just above.
                 slot.y = 0;
-                if (j1) {
-                    if (slot.Contains(UnityEngine.Input.mousePosition) && UnityEngine.Input.GetMouseButtonDown(0)) {
+                if (j1) if (!touch) {
+                    if (check(k, false) && slot.Contains(UnityEngine.Input.mousePosition) && UnityEngine.Input.GetMouseButtonDown(0)) {
                         // The mouse press picks the type here. The drop itself is handled in
                         // Update on mouse release.
                         actual = maker(k, false);
                         actualid = k;
                     }
+                } else {
                     foreach (UnityEngine.Touch finger in UnityEngine.Input.touches) {
-                        if (finger.phase == UnityEngine.TouchPhase.Began && slot.Contains(finger.position)) {
+                        if (check(k, false) && finger.phase == UnityEngine.TouchPhase.Began && slot.Contains(finger.position)) {
                             // The finger id is stored so that Update and the cancel strip follow
                             // only this finger.
                             touch1 = finger.fingerId;
@@ -255,13 +259,13 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 UnityEngine.GUI.DrawTexture(slot2, data.ejercito2[k].GetComponent<general>().icon);
                 slot2.y = 0;
                 if (j2) if (!touch) {
-                    if (slot2.Contains(UnityEngine.Input.mousePosition) && UnityEngine.Input.GetMouseButtonDown(0)) {
+                    if (check(k, true) && slot2.Contains(UnityEngine.Input.mousePosition) && UnityEngine.Input.GetMouseButtonDown(0)) {
                         actual2 = maker(k, true);
                         actualid2 = k;
                     }
                 } else {
                     foreach (UnityEngine.Touch finger in UnityEngine.Input.touches) {
-                        if (finger.phase == UnityEngine.TouchPhase.Began && slot2.Contains(finger.position)) {
+                        if (check(k, true) && finger.phase == UnityEngine.TouchPhase.Began && slot2.Contains(finger.position)) {
                             touch2 = finger.fingerId;
                             actual2 = maker(k, true);
                             actualid2 = k;
@@ -297,8 +301,8 @@ public class interfacee : UnityEngine.MonoBehaviour {
     }
 
     /// <summary>
-    /// Snaps a value to an odd bucket two units wide. Positives return 1 for [1,3), 3 for [3,5) and
-    /// so on, so 2.5 gives 1 and 4 gives 3. Negatives start at -2 and step by -2, so -0.5 gives -2
+    /// Snaps a value to an odd bucket two units wide. Positives return 1 below 3, 3 for [3,5) and
+    /// so on, so 0.5 and 2.5 give 1 and 4 gives 3. Negatives start at -2 and step by -2, so -0.5 gives -2
     /// and -1.5 gives -4. Zero returns 0. The search stops once the result reaches ±1000 and
     /// returns that bound.
     /// </summary>
@@ -309,7 +313,7 @@ public class interfacee : UnityEngine.MonoBehaviour {
         float bound = 1f;
         if (sign == -1) result = -2;
         while (result < 1000 && result > -1000) {
-            if (sign == 1 && !(value < bound) && !(value >= bound + 2f)) return result;
+            if (sign == 1 && (!(value < bound) || result == 1) && !(value >= bound + 2f)) return result;
             if (sign == -1 && !(value > bound) && !(value <= bound - 2f)) return result;
             result += 2 * sign;
             bound += 2f * sign;

@@ -84,12 +84,16 @@ public class MatchJobTests {
 		Host.Run(6);
 		marker points = Live("points").GetComponent<marker>();
 		Assert.Equal(statics.times[statics.time] - 6, points.m * 60 + points.s); // the clock ticks from the first frame
+		Input.mousePosition = new Vector3(33, 33); Input.mouseHeld = true;   // the engine's mouse, simulated from the touch
 		Input.SetTouch(1, new Vector2(33, 33)); Frame();   // squad button 0
+		Assert.Single(Host.Live, g => g.name == "pirate(Clone)");
 		Input.SetTouch(1, new Vector2(200, LaneY[1])); Frame();
 		GameObject squad = Live("pirate(Clone)");
 		Assert.Equal(("Untagged", new Vector3(-5.25f, 0.54f, 1)), (squad.tag, squad.transform.position)); // carried, snapped to a spot
 		Input.LiftTouch(1); Frame();
 		Assert.Equal(squad, Units("0").Single());
+		Input.SetTouch(1, new Vector2(33, 33)); Frame();   // squad button 0 again, while it cools down
+		Assert.DoesNotContain(Host.Live, g => g.tag == "Untagged" && g.GetComponent<general>() != null);
 		Assert.NotEmpty(Units("1"));
 		Assert.Equal(0, Host.Errors);
 	}

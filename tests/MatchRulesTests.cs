@@ -294,7 +294,7 @@ public class MatchRulesTests {
 	[Fact]
 	public void SideTwosTouchFrameRunsWithNoSquadDraggedAndItsDropPlacesALegion() {
 		Game.Start("squads", 0);
-		Host.Run(1);
+		Host.Run(6);
 		Assert.Equal(0, Host.Errors);
 		Input.SetTouch(2, new Vector2(767, 33)); Frame();
 		Input.SetTouch(2, new Vector2(600, 240)); Frame();
@@ -302,13 +302,15 @@ public class MatchRulesTests {
 		GameObject[] two = Units("1");
 		Assert.Equal(3, two.Length);
 		Assert.Equal(new Vector3(5, 0.54f, -1), two[0].transform.parent.position);
+		Input.SetTouch(2, new Vector2(767, 33)); Frame();   // the same button, while it cools down
+		Assert.DoesNotContain(Host.Live, g => g.tag == "Untagged" && g.GetComponent<general>() != null);
 		Host.Run(0.5f);
 		Assert.Equal(0, Host.Errors);
 	}
 
 	// issue 16, mend 1
 	[Fact]
-	public void ASquadLiftedOffTheLanesIsDestroyedNotPlaced() {
+	public void ASquadLiftedOffTheLanesOrOnTheCancelStripIsDestroyedNotPlaced() {
 		Game.Start("squads", 0);
 		Host.Run(6);
 		Input.SetTouch(1, new Vector2(33, 33)); Frame();   // squad button 0
@@ -316,6 +318,12 @@ public class MatchRulesTests {
 		Input.SetTouch(1, new Vector2(33, 33)); Frame();   // back onto the cancel strip
 		Input.LiftTouch(1); Frame();
 		Assert.DoesNotContain(Host.Live, g => g.name == "pirate(Clone)");
+		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, Scripts<interfacee>().living);
+		Scripts<interfacee>().bars[3].position = new Vector3(-5, -0.5f, -6);   // a lane under the cancel strip
+		Input.SetTouch(1, new Vector2(33, 33)); Frame();
+		Input.SetTouch(1, new Vector2(200, 320)); Frame();
+		Input.SetTouch(1, new Vector2(33, 40)); Frame();
+		Input.LiftTouch(1); Frame();
 		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, Scripts<interfacee>().living);
 		Assert.Equal(0, Host.Errors);
 	}
