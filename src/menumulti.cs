@@ -82,7 +82,7 @@ public class menumulti : MonoBehaviour {
 						}
 					}
 					else {
-						if(auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej1=i;
+						if(statics.unlocked[i] && auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej1=i;
 						if(statics.sound && auxPos.Contains(Input.mousePosition)) pad.SendMessage("play",i);
 					}
 					GUI.color=Color.white;
@@ -144,7 +144,7 @@ public class menumulti : MonoBehaviour {
 						}
 					}
 					else {
-						if(auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej2=i;
+						if(statics.unlocked[i] && auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej2=i;
 						if(statics.sound && auxPos.Contains(Input.mousePosition)) pad.SendMessage("play",i+9);
 					}
 					GUI.color=Color.white;

@@ -81,7 +81,7 @@ public class menusingle : MonoBehaviour {
 						}
 					}
 					else {
-						if(auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej1=i;
+						if(statics.unlocked[i] && auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej1=i;
 						if(statics.sound && auxPos.Contains(Input.mousePosition)) pad.SendMessage("play",i);
 					}
 					GUI.color=Color.white;
@@ -124,7 +124,7 @@ public class menusingle : MonoBehaviour {
 						}
 					}
 					else {
-						if(auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej2=i;
+						if(statics.unlocked[i] && auxPos.Contains(Input.mousePosition)&& Input.GetMouseButtonUp(0)) statics.ej2=i;
 						if(statics.sound && auxPos.Contains(Input.mousePosition)) pad.SendMessage("play",i+9);
 					}
 					GUI.color=Color.white;

@@ -33,6 +33,21 @@ public class MenuJobTests {
 	}
 
 	[Fact]
+	public void WithTheMouseEitherGridPicksOnlyUnlockedTeams() {
+		foreach (string level in new[] { "single", "multi" }) {
+			Game.Start(level, 0);
+			statics.touch = false;
+			Frame();
+			(int, int) teams = (statics.ej1, statics.ej2);
+			Game.Click(Game.GuiFind("blockIcons[2]"));
+			Game.Click(Game.GuiFind("blockIcons2[3]"));
+			Assert.Equal(teams, (statics.ej1, statics.ej2));
+			Game.Click(Game.GuiFind("icons2[0]"));
+			Assert.Equal((teams.Item1, 0, 0), (statics.ej1, statics.ej2, Host.Errors));
+		}
+	}
+
+	[Fact]
 	public void TeamChoiceForTwoStartsOnlyWithBothHoldBarsHeld() {
 		Game.Start("multi", 0);
 		Frame();
