@@ -1006,7 +1006,7 @@ public class interface_tutorial : MonoBehaviour
 		}
 		case 15:
 		{
-			this.times[2] = 0;
+			this.times[3] = 0;
 			num19 = 16;
 			Time.timeScale = (float) 0;
 			if (this.slide <= 0)

@@ -104,6 +104,7 @@ public class MatchJobTests {
 	public void TutorialStepsAdvanceByArrowAndAskedSpawnsThenLeaveForTheMenu() {
 		Random.seed = 3;
 		Game.Start("tutorial");
+		Live("scripts").GetComponent<gameStatics>().urban[3].GetComponent<general>().time = 60; // the tutorial's fourth unit cools down long
 		Host.Run(1.5f);
 		string seen = Label();
 		Next(); seen += Label(); Next();
