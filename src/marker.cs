@@ -112,8 +112,9 @@ public class marker : MonoBehaviour {
 		if(goal==-1)
 			yield break;
 		while(true){
-			// The first tick happens before any wait. With 1:00, s reaches 0 at once, m becomes 0
-			// and s becomes 59, so time runs out 59 seconds later.
+			// The first tick happens before any wait. With 1:00, s passes 0 at once, m becomes 0
+			// and s becomes 59, so time runs out 59 seconds later, at 0:00. Any other minute shows
+			// its :00 for a second before it rolls over.
 			s--;
 			if(s<=0){
 				if(m==0){
@@ -130,8 +131,10 @@ public class marker : MonoBehaviour {
 						sudden=true;
 					break;
 				}
+				if(s<0){
 				m--;
 				s=59;
+				}
 			}
 			yield return new WaitForSeconds(1);
 		}
