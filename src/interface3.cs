@@ -553,8 +553,8 @@ public class interface3 : MonoBehaviour
 
     /// <summary>
     /// Maps a value to a two-wide bucket. Positive values return the odd bucket start: 2.5 gives 1
-    /// and 3.2 gives 3. Negative values return even codes: -0.5 gives -2 and -2 gives -4. Zero
-    /// returns 0. The search stops at plus or minus 1000.
+    /// and 3.2 gives 3, and values below 1 give 1. Negative values return even codes: -0.5 gives
+    /// -2 and -2 gives -4. Zero returns 0. The search stops at plus or minus 1000.
     /// </summary>
     public virtual int clumpo(float a)
     {
@@ -573,7 +573,7 @@ public class interface3 : MonoBehaviour
 
         while (c < 1000 && c > -1000)
         {
-            if (b == 1 && a >= m && a < m + 2)
+            if (b == 1 && (a >= m || c == 1) && a < m + 2)
                 return c;
             if (b == -1 && a <= m && a > m - 2)
                 return c;
@@ -656,9 +656,9 @@ public class interface3 : MonoBehaviour
                 if (dizzy1 <= 0)
                     dizzy1 = 0;
 
-                // The next unit is drawn once during the pause, and reveal1 is reset to 0 so the
-                // pick is not repeated.
-                if (reveal1 != 0)
+                // The next unit is drawn once reveal1 has run out during the pause, and reveal1 is
+                // reset to 0 so the pick is not repeated.
+                if (reveal1 < 0)
                 {
                     f = false;
                     while (!f)
@@ -753,7 +753,7 @@ public class interface3 : MonoBehaviour
                 if (dizzy2 <= 0)
                     dizzy2 = 0;
                 
-                if (reveal2 != 0)
+                if (reveal2 < 0)
                 {
                     f = false;
                     while (!f)
