@@ -179,11 +179,11 @@ public class minigame1 : MonoBehaviour
 			
 			int i=0;
 			
-			if(GUI.Button(new Rect(0,Screen.height/5,Screen.height/5,Screen.height/5),"up")||Input.GetKeyDown("up"))
+			if(GUI.Button(new Rect(0,Screen.height/5,Screen.height/5,Screen.height/5),"up")||(Input.GetKeyDown("up")&&Event.current.type==EventType.Repaint))
 			{
 				moto.SendMessage("moveAway",0);
 			}
-			else if(GUI.Button(new Rect(Screen.width-Screen.height/5,Screen.height/5,Screen.height/5,Screen.height/5),button)||Input.GetKeyDown("down"))
+			else if(GUI.Button(new Rect(Screen.width-Screen.height/5,Screen.height/5,Screen.height/5,Screen.height/5),button)||(Input.GetKeyDown("down")&&Event.current.type==EventType.Repaint))
 			{
 				moto.SendMessage("moveAway",1);
 			}

@@ -117,6 +117,15 @@ namespace UnityEngine
 		public GUIStyle() { }
 	}
 
+	public enum EventType { Repaint }
+
+	// The host calls OnGUI once a frame, as the engine's repaint pass.
+	public class Event
+	{
+		public static Event current { get; } = new Event();
+		public EventType type => EventType.Repaint;
+	}
+
 	// Nothing is drawn: every call is recorded in Host.Gui with what, texture name or text, rect on screen and colour.
 	public static class GUI
 	{
