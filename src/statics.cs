@@ -431,9 +431,8 @@ public static bool startUpOnlineAchievements(){
 			gameCenterLogged = false;
                 Debug.Log("Failed to authenticate");
             }
-        });
-		
 		GameCenterPlatform.ShowDefaultAchievementCompletionBanner(true);
+        });
 		
 		return auth;
 	}
@@ -448,7 +447,7 @@ public static bool startUpOnlineAchievements(){
 		float temp2;
 		
 		int record = refreshRecords();
-		// Progress is a percentage: a record of 2 reports 2/3 here, while an unlocked achievement
+		// Progress is a percentage: a record of 2 reports 66.7 here, while an unlocked achievement
 		// reports 100.
 		temp = record*1.0f;
 		bool[] unlocks = achievements.calcUnlocked();
@@ -456,22 +455,22 @@ public static bool startUpOnlineAchievements(){
 		if(unlocks[2])Social.ReportProgress(!exe?"medieval_unlock":"MEDIEVAL_ACHIEVEMENT_ID", 100, success=>{});
 		if(unlocks[3])Social.ReportProgress(!exe?"necro_unlock":"NECRO_ACHIEVEMENT_ID", 100, success=>{});
 		if(unlocks[4]){Social.ReportProgress(!exe?"edo_unlock":"EDO_ACHIEVEMENT_ID", 100, success=>{});}
-		else Social.ReportProgress(!exe?"edo_unlock":"EDO_ACHIEVEMENT_ID",temp/3.0f, success=>{});
+		else Social.ReportProgress(!exe?"edo_unlock":"EDO_ACHIEVEMENT_ID",temp*100/3.0f, success=>{});
 		if(unlocks[5]){ Social.ReportProgress(!exe?"greco_unlock":"GRECO_ACHIEVEMENT_ID", 100, success=>{});}
-		else {temp2 = stats[5]*1.0f;Social.ReportProgress(!exe?"greco_unlock":"GRECO_ACHIEVEMENT_ID", temp2/5.0f, success=>{});}
+		else {temp2 = stats[5]*1.0f;Social.ReportProgress(!exe?"greco_unlock":"GRECO_ACHIEVEMENT_ID", temp2*100/5.0f, success=>{});}
 		if(unlocks[6]){ Social.ReportProgress(!exe?"future_unlock":"FUTURE_ACHIEVEMENT_ID",100, success=>{});}
-		else {temp2 = stats[6]*1.0f;Social.ReportProgress(!exe?"future_unlock":"FUTURE_ACHIEVEMENT_ID",temp2/20.0f, success=>{});}
+		else {temp2 = stats[6]*1.0f;Social.ReportProgress(!exe?"future_unlock":"FUTURE_ACHIEVEMENT_ID",temp2*100/20.0f, success=>{});}
 		if(unlocks[7]){ Social.ReportProgress(!exe?"mercs_unlock":"MERCS_ACHIEVEMENT_ID", 100, success=>{});}
-		else Social.ReportProgress(!exe?"mercs_unlock":"MERCS_ACHIEVEMENT_ID",temp/10.0f, success=>{});
+		else Social.ReportProgress(!exe?"mercs_unlock":"MERCS_ACHIEVEMENT_ID",temp*100/10.0f, success=>{});
 		if(unlocks[8]){ Social.ReportProgress(!exe?"gang_unlock":"GANG_ACHIEVEMENT_ID", 100, success=>{});}
 		else{
 		// Sum of three stat counters against a target of 10, as also shown in achProgressString.
 		int q0 = stats[5]+stats[3]+stats[1];
 		temp2 = q0*1.0f;
-		Social.ReportProgress(!exe?"gang_unlock":"GANG_ACHIEVEMENT_ID",temp2/10.0f, success=>{});
+		Social.ReportProgress(!exe?"gang_unlock":"GANG_ACHIEVEMENT_ID",temp2*100/10.0f, success=>{});
 		}
 		if(unlocks[9]){ Social.ReportProgress(!exe?"pirate_unlock":"PIRATE_ACHIEVEMENT_ID", 100, success=>{});}
-		else {temp2 = skullCount()*1.0f;Social.ReportProgress(!exe?"pirate_unlock":"PIRATE_ACHIEVEMENT_ID", temp2/10.0f, success=>{});}
+		else {temp2 = skullCount()*1.0f;Social.ReportProgress(!exe?"pirate_unlock":"PIRATE_ACHIEVEMENT_ID", temp2*100/10.0f, success=>{});}
 		
 		Social.ReportScore(record,!exe?"survival_general":"SURVIVAL_LEADERBOARD_ID", success => {});
 	}
