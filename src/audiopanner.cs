@@ -18,8 +18,8 @@ public class audiopanner : MonoBehaviour
 		public virtual void Update()
 		{
 			// Maps the offset from the camera onto a pan value, where m0's distance gives plus or
-			// minus 1. If m0 is absent, rel stays 0 and the division gives infinity or NaN.
-			audio.pan=(transform.position.x - cam)/rel;
+			// minus 1. If m0 is absent, rel stays 0 and the pan is left as it is.
+			if(rel!=0)audio.pan=(transform.position.x - cam)/rel;
 	
 		}
 	

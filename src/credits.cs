@@ -96,7 +96,7 @@ public class credits : MonoBehaviour {
 			col.a=1-goM;
 			GUI.color=col;
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),tex);
-			GUI.DrawTexture( new Rect(Screen.width/4,Screen.width/4, Screen.width/2,Screen.height/2),bye, ScaleMode.ScaleToFit);
+			GUI.DrawTexture( new Rect(Screen.width/4,Screen.height/4, Screen.width/2,Screen.height/2),bye, ScaleMode.ScaleToFit);
 		}
 	}
 	/// <summary>

@@ -195,7 +195,7 @@ public class flicker_screens : MonoBehaviour
                     bool flag2 = !(num > 0.05f);
                     setRect(rects[i], flag2);
                     states[i] = flag2;
-                    flickering[i] = flag2;
+                    flickering[i] = false;
                     continue;
                 }
                 states[i] = !states[i];

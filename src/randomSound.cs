@@ -72,8 +72,8 @@ public class randomSound : MonoBehaviour
         }
         else
         {
-            // Uniform choice; a roll of exactly 1 would give clips.Length, which is out of range.
-            num3 = Mathf.FloorToInt(num2 * clips.Length);
+            // Uniform choice; a roll of exactly 1 is kept on the last clip.
+            num3 = Mathf.Min(Mathf.FloorToInt(num2 * clips.Length), clips.Length - 1);
         }
         return num3;
     }
