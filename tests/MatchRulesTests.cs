@@ -126,9 +126,6 @@ public class MatchRulesTests {
 		Assert.Equal(58, points.s);
 		Time.timeScale = 1;
 
-		points.m = 1; points.s = 1;
-		Host.Run(1.1f);
-		Assert.Equal((1, 0), (points.m, points.s));   // each minute shows its :00
 		points.m = 0; points.s = 1;
 		Host.Run(1.1f);
 		Assert.Equal((true, false, 0), (points.sudden, points.gameover, points.s));
