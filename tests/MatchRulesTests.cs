@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// Score, clock and end of match (marker), the stats and skulls at a match's end, the computer players, and the mends of issue 7.
+// Score, clock and end of match (marker), the stats and skulls at a match's end, and the computer players.
 public class MatchRulesTests {
 	static marker Points() { return Live("points").GetComponent<marker>(); }
 	static T Scripts<T>() where T : Component { return Live("scripts").GetComponent<T>(); }
@@ -238,7 +238,6 @@ public class MatchRulesTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// issue 7, mend 1
 	[Fact]
 	public void ADistMatchTakesItsArmiesFromTheObjectAndSpawns() {
 		Game.Start("dist", 0);
@@ -249,7 +248,6 @@ public class MatchRulesTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// issue 7, mend 2
 	[Fact]
 	public void TheComputerKeepsSpawningWhileItsBestLaneZeroIsBlocked() {
 		Random.seed = 4;
@@ -265,7 +263,6 @@ public class MatchRulesTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// issue 7, mend 3
 	[Fact]
 	public void TheSquadComputerPlacesSquadsForEitherSide() {
 		Random.seed = 2;
@@ -290,7 +287,6 @@ public class MatchRulesTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// issue 7, mend 4
 	[Fact]
 	public void SideTwosTouchFrameRunsWithNoSquadDraggedAndItsDropPlacesALegion() {
 		Game.Start("squads", 0);
@@ -308,7 +304,6 @@ public class MatchRulesTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// issue 16, mend 1
 	[Fact]
 	public void ASquadLiftedOffTheLanesOrOnTheCancelStripIsDestroyedNotPlaced() {
 		Game.Start("squads", 0);
@@ -328,7 +323,6 @@ public class MatchRulesTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// issue 16, mend 2
 	[Fact]
 	public void TheSquadMatchCountsEachTypesLivingUnitsFromPlacementToTheGoal() {
 		Game.Start("squads", 0);

@@ -128,7 +128,6 @@ public class MusicControlsTests {
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// issue 16, mend 3
 	[Fact]
 	public void WithMusicOffALevelsFirstTrackDoesNotStart() {
 		Game.New();

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// The menu-side jobs, each run from the start through example/'s levels.
-public class MenuJobTests {
+// The menus, each run from the start through example/'s levels.
+public class MenuTests {
 	static void Tap(Vector2 p) {
 		Input.SetTouch(0, p); Frame();
 		Input.LiftTouch(0); Frame();

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// The match-side jobs (the match, charge bars, squads, tutorial, minigame, units' parts, dressing), each run from the start.
-public class MatchJobTests {
+// The matches and what acts in them (the match, charge bars, squads, tutorial, minigame, units' parts, dressing), each run from the start.
+public class MatchTests {
 	static readonly float[] LaneY = { 400, 320, 240, 160 };
 
 	// Touch unit button u (one human: x 184 + 108 u, y 44).
