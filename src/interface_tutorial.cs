@@ -116,18 +116,18 @@ public class interface_tutorial : MonoBehaviour
 		this.actualid = -1;
 		this.backTex();
 		this.xPos = Screen.width;
-		Time.timeScale = (float) 0;
+		Time.timeScale = 0f;
 		statics.time = 3;
-		int num;
+		int team;
 		if (statics.swap)
 		{
-			num = 0;
+			team = 0;
 		}
 		else
 		{
-			num = 1;
+			team = 1;
 		}
-		statics.ej1 = num;
+		statics.ej1 = team;
 		statics.ej2 = (!statics.swap) ? 0 : 1;
 		statics.j1 = true;
 		statics.j2 = false;
@@ -149,7 +149,7 @@ public class interface_tutorial : MonoBehaviour
 		}
 		this.j1 = statics.j1;
 		this.j2 = statics.j2;
-		statics.lanes = ((Array) this.bars).Length;
+		statics.lanes = this.bars.Length;
 	}
 
 	public virtual void Update()
@@ -177,27 +177,27 @@ public class interface_tutorial : MonoBehaviour
 			// Lerp is from the current xPos and not a fixed start, so the motion eases out. The
 			// target leaves a panel height/3*2 wide on screen. For example, at 1920x1080 it is
 			// 1920-720=1200.
-			this.xPos = (int) Mathf.Lerp((float) this.xPos, (float) Screen.width - (float) Screen.height * 2f / 3f, this.slide);
+			this.xPos = (int) Mathf.Lerp(this.xPos, Screen.width - Screen.height * 2f / 3f, this.slide);
 		}
 		else if (this.slide2 > 0)
 		{
 			this.slide2 = Mathf.Clamp01(this.slide2 + this.delta);
 			this.slide = Mathf.Clamp01(1f - this.slide2);
-			this.xPos = (int) Mathf.Lerp((float) this.xPos, (float) Screen.width, this.slide2);
+			this.xPos = (int) Mathf.Lerp(this.xPos, Screen.width, this.slide2);
 			if (!(this.slide2 < 1f))
 			{
 				this.slide2 = 0;
 				this.slide = 0;
 			}
 		}
-		int num = 0;
-		int num2 = -1;
-		int num3 = 0;
-		for (num = 0; num < 5; num++)
+		int unit = 0;
+		int lane = -1;
+		int bar = 0;
+		for (unit = 0; unit < 5; unit++)
 		{
-			if (this.ej1[num] < this.max)
+			if (this.ej1[unit] < this.max)
 			{
-				this.ej1[num] = this.ej1[num] + Time.deltaTime;
+				this.ej1[unit] = this.ej1[unit] + Time.deltaTime;
 			}
 		}
 		for (int i = 0; i < this.times.Length; i++)
@@ -226,33 +226,33 @@ public class interface_tutorial : MonoBehaviour
 		{
 			if (this.j1)
 			{
-				num2 = -1;
-				for (num3 = 0; num3 < this.bars.Length; num3++)
+				lane = -1;
+				for (bar = 0; bar < this.bars.Length; bar++)
 				{
-					if (((selbar) this.bars[num3].GetComponent(typeof(selbar))).checkUp())
+					if (((selbar) this.bars[bar].GetComponent(typeof(selbar))).checkUp())
 					{
-						num2 = num3;
+						lane = bar;
 					}
-					if (!statics.j2 && ((selbar) this.bars2[num3].GetComponent(typeof(selbar))).checkUp())
+					if (!statics.j2 && ((selbar) this.bars2[bar].GetComponent(typeof(selbar))).checkUp())
 					{
-						num2 = num3;
+						lane = bar;
 					}
 				}
 				// When onlyLast is set, only the lane stored in tutoInd accepts a drop. Blockk
 				// rejects every drop, and OnGUI resets it to true each frame before the switch, so
 				// a step must clear it again on every frame to allow a spawn.
-				if (this.onlyLast && num2 != this.tutoInd || this.blockk)
+				if (this.onlyLast && lane != this.tutoInd || this.blockk)
 				{
-					num2 = -1;
+					lane = -1;
 				}
 				// Here actualid must already be 0 to 4. Start sets it to -1, so a lane release
 				// before any button is picked would index times out of range. Tutorial steps
 				// assign actualid before they clear blockk.
-				if (num2 != -1 && this.times[this.actualid] <= 0)
+				if (lane != -1 && this.times[this.actualid] <= 0)
 				{
-					if (!this.blocks[num2].check())
+					if (!this.blocks[lane].check())
 					{
-						this.maker(num2, false);
+						this.maker(lane, false);
 						this.times[this.actualid] = ((general) this.data.ejercito1[this.actualid].GetComponent(typeof(general))).time;
 					}
 					else
@@ -261,41 +261,41 @@ public class interface_tutorial : MonoBehaviour
 					}
 				}
 			}
-			int num4 = 0;
-			int num5 = -1;
-			int num6 = 0;
-			for (num4 = 0; num4 < 5; num4++)
+			int unit2 = 0;
+			int lane2 = -1;
+			int bar2 = 0;
+			for (unit2 = 0; unit2 < 5; unit2++)
 			{
-				if (this.ej2[num4] < this.max)
+				if (this.ej2[unit2] < this.max)
 				{
-					this.ej2[num4] = this.ej2[num4] + Time.deltaTime;
+					this.ej2[unit2] = this.ej2[unit2] + Time.deltaTime;
 				}
 			}
 			if (this.j2)
 			{
-				for (num6 = 0; num6 < this.bars2.Length; num6++)
+				for (bar2 = 0; bar2 < this.bars2.Length; bar2++)
 				{
-					if (((selbar) this.bars2[num6].GetComponent(typeof(selbar))).checkUp())
+					if (((selbar) this.bars2[bar2].GetComponent(typeof(selbar))).checkUp())
 					{
-						num5 = num6;
+						lane2 = bar2;
 					}
-					if (!statics.j1 && ((selbar) this.bars[num6].GetComponent(typeof(selbar))).checkUp())
+					if (!statics.j1 && ((selbar) this.bars[bar2].GetComponent(typeof(selbar))).checkUp())
 					{
-						num5 = num6;
+						lane2 = bar2;
 					}
 				}
 				this.bl2 = false;
-				// This repeats the player-one lane filter but resets num2, not num5. Player two's
+				// This repeats the player-one lane filter but resets lane, not lane2. Player two's
 				// chosen lane is therefore never held to tutoInd or to blockk.
-				if (this.onlyLast && num2 != this.tutoInd || this.blockk)
+				if (this.onlyLast && lane != this.tutoInd || this.blockk)
 				{
-					num2 = -1;
+					lane = -1;
 				}
-				if (num5 != -1 && this.times2[this.actualid2] <= 0)
+				if (lane2 != -1 && this.times2[this.actualid2] <= 0)
 				{
-					if (!this.blocks2[num5].check())
+					if (!this.blocks2[lane2].check())
 					{
-						this.maker(num5, true);
+						this.maker(lane2, true);
 						this.times2[this.actualid2] = ((general) this.data.ejercito2[this.actualid2].GetComponent(typeof(general))).time;
 					}
 					else
@@ -311,12 +311,12 @@ public class interface_tutorial : MonoBehaviour
 		if (this.prepare > 0 && this.tutoState != 0 && this.tutoState != 11)
 		{
 			this.prepare -= Time.deltaTime;
-			int num7 = (int) this.prepare;
-			if (num7 != this.last_prepare)
+			int seconds = (int) this.prepare;
+			if (seconds != this.last_prepare)
 			{
 				base.gameObject.SendMessage("startUp");
 			}
-			this.last_prepare = num7;
+			this.last_prepare = seconds;
 			if (this.prepare <= 0)
 			{
 				base.gameObject.SendMessage("startUp2");
@@ -330,51 +330,51 @@ public class interface_tutorial : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float num = 0f;
+		float size = 0f;
 		// This counts the human players: 0, 1 or 2. With exactly one human, the buttons are larger
 		// (width/9) and centred. Otherwise five buttons per side fit in width/11.
-		int num2 = (!statics.j1) ? ((!statics.j2) ? 0 : 1) : ((!statics.j2) ? 1 : 2);
-		if ((!statics.j1 || !statics.j2) && num2 != 0)
+		int humans = (!statics.j1) ? ((!statics.j2) ? 0 : 1) : ((!statics.j2) ? 1 : 2);
+		if ((!statics.j1 || !statics.j2) && humans != 0)
 		{
-			num = (float) (Screen.width / 9);
+			size = (float) (Screen.width / 9);
 		}
 		else
 		{
-			num = (float) (Screen.width / 11);
+			size = (float) (Screen.width / 11);
 		}
 		Rect rect = default(Rect);
-		Rect rect2 = default(Rect);
-		int num3 = 0;
+		Rect hit = default(Rect);
+		int i = 0;
 		this.mark();
 		this.time();
-		float num4 = 0f;
+		float alpha = 0f;
 		Color color = default(Color);
-		float num5 = 0f;
-		if ((!statics.j1 || !statics.j2) && num2 != 0)
+		float gap = 0f;
+		if ((!statics.j1 || !statics.j2) && humans != 0)
 		{
-			num5 = (float) Screen.width * 0.025f;
+			gap = Screen.width * 0.025f;
 		}
 		else
 		{
-			num5 = (float) Screen.width * 0.006f;
+			gap = Screen.width * 0.006f;
 		}
 		// This is the left margin that centres the row of five buttons and four gaps. For example,
 		// at width 900 with a button of 100 and a gap of 22.5, it is (900-590)/2=155.
-		float num6 = ((float) Screen.width - (num * 5f + num5 * 4f)) / 2f;
-		Rect rect3 = default(Rect);
-		if (statics.j1 || num2 == 0)
+		float margin = (Screen.width - (size * 5f + gap * 4f)) / 2f;
+		Rect icon = default(Rect);
+		if (statics.j1 || humans == 0)
 		{
-			for (num3 = 0; num3 < 5; num3++)
+			for (i = 0; i < 5; i++)
 			{
-				if (!statics.j2 && num2 != 0)
+				if (!statics.j2 && humans != 0)
 				{
-					rect = new Rect(num6 + (num + num5) * (float) num3, (float) Screen.height - num, num, num);
+					rect = new Rect(margin + (size + gap) * i, Screen.height - size, size, size);
 				}
 				else
 				{
-					rect = new Rect((num + num5) * (float) num3, (float) Screen.height - num, num, num);
+					rect = new Rect((size + gap) * i, Screen.height - size, size, size);
 				}
-				if (this.times[num3] <= 0)
+				if (this.times[i] <= 0)
 				{
 					color = this.c02;
 				}
@@ -383,8 +383,8 @@ public class interface_tutorial : MonoBehaviour
 					color = this.sc0;
 				}
 				Rect position = rect;
-				position.y = position.y - num;
-				if (num3 == 0 && this.tutoState == 2 || (num3 == 1 && this.tutoState == 5 || (num3 == 2 && this.tutoState == 12 || (num3 == 3 && this.tutoState == 15 || num3 == 4 && this.tutoState == 19))))
+				position.y = position.y - size;
+				if (i == 0 && this.tutoState == 2 || (i == 1 && this.tutoState == 5 || (i == 2 && this.tutoState == 12 || (i == 3 && this.tutoState == 15 || i == 4 && this.tutoState == 19))))
 				{
 					GUI.DrawTexture(position, this.arrow);
 					position.height = position.height / 2f;
@@ -394,24 +394,24 @@ public class interface_tutorial : MonoBehaviour
 				GUI.color = color;
 				GUI.DrawTexture(rect, this.button);
 				GUI.color = Color.white;
-				rect3 = rect;
-				float num7 = rect.width * 0.1f;
-				rect3.x = rect3.x + num7;
-				rect3.y = rect3.y + num7;
-				rect3.height = 8f * num7;
-				rect3.width = 8f * num7;
-				rect2 = rect;
+				icon = rect;
+				float inset = rect.width * 0.1f;
+				icon.x = icon.x + inset;
+				icon.y = icon.y + inset;
+				icon.height = 8f * inset;
+				icon.width = 8f * inset;
+				hit = rect;
 				// The hit rect covers the full column from the top of the screen.
 				// Input.mousePosition and touch positions have y measured from the bottom, so this
 				// column still contains points over the button.
-				rect2.y = 0f;
+				hit.y = 0f;
 				if (this.j1 && !RuntimeServices.ToBool(this.paused))
 				{
 					if (!statics.touch)
 					{
-						if (rect2.Contains(Input.mousePosition))
+						if (hit.Contains(Input.mousePosition))
 						{
-							if (this.times[num3] <= 0)
+							if (this.times[i] <= 0)
 							{
 								color = this.c3;
 							}
@@ -422,10 +422,10 @@ public class interface_tutorial : MonoBehaviour
 							GUI.color = color;
 							GUI.DrawTexture(rect, this.button);
 							GUI.color = Color.white;
-							rect3 = rect;
+							icon = rect;
 							if (Input.GetMouseButtonDown(0))
 							{
-								this.actualid = num3;
+								this.actualid = i;
 								// For the mouse, 0 stands for the held button. For touch, the
 								// finger id is used. The value -1 always means no drag.
 								this.j1Drag = 0;
@@ -438,14 +438,14 @@ public class interface_tutorial : MonoBehaviour
 					}
 					else
 					{
-						int num8 = 0;
+						int t = 0;
 						Touch touch = default(Touch);
-						for (num8 = 0; num8 < Input.touchCount; num8++)
+						for (t = 0; t < Input.touchCount; t++)
 						{
-							touch = Input.touches[num8];
-							if (rect2.Contains(touch.position))
+							touch = Input.touches[t];
+							if (hit.Contains(touch.position))
 							{
-								if (this.times[num3] <= 0)
+								if (this.times[i] <= 0)
 								{
 									color = this.c3;
 								}
@@ -456,16 +456,16 @@ public class interface_tutorial : MonoBehaviour
 								GUI.color = color;
 								GUI.DrawTexture(rect, this.button);
 								GUI.color = Color.white;
-								rect3 = rect;
+								icon = rect;
 							}
-							if (touch.phase == TouchPhase.Began && rect2.Contains(touch.position))
+							if (touch.phase == TouchPhase.Began && hit.Contains(touch.position))
 							{
-								this.actualid = num3;
+								this.actualid = i;
 								this.j1Drag = touch.fingerId;
 							}
 							// The drag ends only when the finger that began it lifts, so other
 							// fingers do not cancel it.
-							if (this.touchNum(this.j1Drag) == num8)
+							if (this.touchNum(this.j1Drag) == t)
 							{
 								if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 								{
@@ -475,9 +475,9 @@ public class interface_tutorial : MonoBehaviour
 						}
 					}
 				}
-				if (this.actualid == num3)
+				if (this.actualid == i)
 				{
-					if (this.times[num3] <= 0)
+					if (this.times[i] <= 0)
 					{
 						color = this.c4;
 					}
@@ -488,57 +488,57 @@ public class interface_tutorial : MonoBehaviour
 					GUI.color = color;
 					GUI.DrawTexture(rect, this.button);
 					GUI.color = Color.white;
-					rect3 = rect;
+					icon = rect;
 					GUI.color = this.c2;
 					GUI.DrawTexture(rect, this.selected);
 					GUI.color = Color.white;
-					if (this.j1Drag != -1 && this.times[num3] <= 0)
+					if (this.j1Drag != -1 && this.times[i] <= 0)
 					{
 						if (!statics.touch)
 						{
-							if (!rect2.Contains(Input.mousePosition))
+							if (!hit.Contains(Input.mousePosition))
 							{
-								rect3.x = Input.mousePosition.x;
+								icon.x = Input.mousePosition.x;
 								// The y value is flipped from screen space, which is bottom-up, to
 								// GUI space, which is top-down. The icon is centred vertically on
 								// the pointer and shown at 60% alpha while it is dragged.
-								rect3.y = (float) Screen.height - Input.mousePosition.y - rect.height / 2f;
-								num4 = 0.6f;
+								icon.y = Screen.height - Input.mousePosition.y - rect.height / 2f;
+								alpha = 0.6f;
 								color = GUI.color;
-								color.a = num4;
+								color.a = alpha;
 								GUI.color = color;
 							}
 						}
 						else
 						{
-							Vector2 position2 = this.touchId(this.j1Drag).position;
-							if (!rect2.Contains(position2))
+							Vector2 point = this.touchId(this.j1Drag).position;
+							if (!hit.Contains(point))
 							{
-								rect3.x = position2.x;
-								rect3.y = (float) Screen.height - position2.y - rect.height / 2f;
-								num4 = 0.6f;
+								icon.x = point.x;
+								icon.y = Screen.height - point.y - rect.height / 2f;
+								alpha = 0.6f;
 								color = GUI.color;
-								color.a = num4;
+								color.a = alpha;
 								GUI.color = color;
 							}
 						}
 					}
 				}
-				GUI.DrawTexture(rect3, ((general) this.data.ejercito1[num3].GetComponent(typeof(general))).icon);
-				num4 = 1f;
+				GUI.DrawTexture(icon, ((general) this.data.ejercito1[i].GetComponent(typeof(general))).icon);
+				alpha = 1f;
 				color = GUI.color;
-				color.a = num4;
+				color.a = alpha;
 				GUI.color = color;
-				if (this.times[num3] > 0)
+				if (this.times[i] > 0)
 				{
 					// The remaining cooldown is rounded up, so 0.2s shows as 1. Values of 10 or
 					// more draw two half-width digits. Single digits are centred in the half
 					// width.
-					int num9 = Mathf.CeilToInt(this.times[num3]);
-					if (num9 >= 10)
+					int cooldown = Mathf.CeilToInt(this.times[i]);
+					if (cooldown >= 10)
 					{
 						rect.width = rect.width / 2f;
-						GUI.DrawTexture(rect, this.nums[num9 / 10 % 10], ScaleMode.ScaleToFit);
+						GUI.DrawTexture(rect, this.nums[cooldown / 10 % 10], ScaleMode.ScaleToFit);
 						rect.x = rect.x + rect.width;
 					}
 					else
@@ -546,30 +546,30 @@ public class interface_tutorial : MonoBehaviour
 						rect.width = rect.width / 2f;
 						rect.x = rect.x + rect.width / 2f;
 					}
-					GUI.DrawTexture(rect, this.nums[num9 % 10], ScaleMode.ScaleToFit);
+					GUI.DrawTexture(rect, this.nums[cooldown % 10], ScaleMode.ScaleToFit);
 				}
 			}
 		}
-		Rect rect4 = default(Rect);
-		Rect rect5 = default(Rect);
-		int num10 = 0;
-		float num11 = 0f;
+		Rect rect2 = default(Rect);
+		Rect hit2 = default(Rect);
+		int j = 0;
+		float alpha2 = 0f;
 		Color color2 = default(Color);
-		if (statics.j2 || num2 == 0)
+		if (statics.j2 || humans == 0)
 		{
-			for (num10 = 0; num10 < 5; num10++)
+			for (j = 0; j < 5; j++)
 			{
-				if (!statics.j1 && num2 != 0)
+				if (!statics.j1 && humans != 0)
 				{
-					rect4 = new Rect(num6 + (num + num5) * (float) num10, (float) Screen.height - num, num, num);
+					rect2 = new Rect(margin + (size + gap) * j, Screen.height - size, size, size);
 				}
 				else
 				{
 					// Player two's row is laid out right to left from the screen edge. Button i
-					// starts at width-(num*(i+1)+gap*i).
-					rect4 = new Rect((float) Screen.width - (num * ((float) num10 + 1f) + num5 * (float) num10), (float) Screen.height - num, num, num);
+					// starts at width-(size*(i+1)+gap*i).
+					rect2 = new Rect(Screen.width - (size * (j + 1f) + gap * j), Screen.height - size, size, size);
 				}
-				if (this.times2[num10] <= 0)
+				if (this.times2[j] <= 0)
 				{
 					color2 = this.c0;
 				}
@@ -578,23 +578,23 @@ public class interface_tutorial : MonoBehaviour
 					color2 = this.sc0;
 				}
 				GUI.color = color2;
-				GUI.DrawTexture(rect4, this.button);
+				GUI.DrawTexture(rect2, this.button);
 				GUI.color = Color.white;
-				Rect position3 = rect4;
-				float num12 = rect4.width * 0.1f;
-				position3.x = position3.x + num12;
-				position3.y = position3.y + num12;
-				position3.height = 8f * num12;
-				position3.width = 8f * num12;
-				rect5 = rect4;
-				rect5.y = 0f;
+				Rect icon2 = rect2;
+				float inset = rect2.width * 0.1f;
+				icon2.x = icon2.x + inset;
+				icon2.y = icon2.y + inset;
+				icon2.height = 8f * inset;
+				icon2.width = 8f * inset;
+				hit2 = rect2;
+				hit2.y = 0f;
 				if (this.j2 && !RuntimeServices.ToBool(this.paused))
 				{
 					if (!statics.touch)
 					{
-						if (rect5.Contains(Input.mousePosition))
+						if (hit2.Contains(Input.mousePosition))
 						{
-							if (this.times2[num10] <= 0)
+							if (this.times2[j] <= 0)
 							{
 								color2 = this.c2;
 							}
@@ -603,12 +603,12 @@ public class interface_tutorial : MonoBehaviour
 								color2 = this.sc1;
 							}
 							GUI.color = color2;
-							GUI.DrawTexture(rect4, this.button);
+							GUI.DrawTexture(rect2, this.button);
 							GUI.color = Color.white;
-							position3 = rect4;
+							icon2 = rect2;
 							if (Input.GetMouseButtonDown(0))
 							{
-								this.actualid2 = num10;
+								this.actualid2 = j;
 								this.j2Drag = 0;
 							}
 						}
@@ -619,14 +619,14 @@ public class interface_tutorial : MonoBehaviour
 					}
 					else
 					{
-						int num13 = 0;
-						Touch touch2 = default(Touch);
-						for (num13 = 0; num13 < Input.touchCount; num13++)
+						int t = 0;
+						Touch touch = default(Touch);
+						for (t = 0; t < Input.touchCount; t++)
 						{
-							touch2 = Input.touches[num13];
-							if (rect5.Contains(touch2.position))
+							touch = Input.touches[t];
+							if (hit2.Contains(touch.position))
 							{
-								if (this.times2[num10] <= 0)
+								if (this.times2[j] <= 0)
 								{
 									color2 = this.c2;
 								}
@@ -635,18 +635,18 @@ public class interface_tutorial : MonoBehaviour
 									color2 = this.sc1;
 								}
 								GUI.color = color2;
-								GUI.DrawTexture(rect4, this.button);
+								GUI.DrawTexture(rect2, this.button);
 								GUI.color = Color.white;
-								position3 = rect4;
+								icon2 = rect2;
 							}
-							if (touch2.phase == TouchPhase.Began && rect5.Contains(touch2.position))
+							if (touch.phase == TouchPhase.Began && hit2.Contains(touch.position))
 							{
-								this.actualid2 = num10;
-								this.j2Drag = touch2.fingerId;
+								this.actualid2 = j;
+								this.j2Drag = touch.fingerId;
 							}
-							if (this.touchNum(this.j2Drag) == num13)
+							if (this.touchNum(this.j2Drag) == t)
 							{
-								if (touch2.phase == TouchPhase.Ended || touch2.phase == TouchPhase.Canceled)
+								if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 								{
 									this.j2Drag = -1;
 								}
@@ -654,9 +654,9 @@ public class interface_tutorial : MonoBehaviour
 						}
 					}
 				}
-				if (this.actualid2 == num10)
+				if (this.actualid2 == j)
 				{
-					if (this.times2[num10] <= 0)
+					if (this.times2[j] <= 0)
 					{
 						color2 = this.c1;
 					}
@@ -665,63 +665,63 @@ public class interface_tutorial : MonoBehaviour
 						color2 = this.sc2;
 					}
 					GUI.color = color2;
-					GUI.DrawTexture(rect4, this.button);
+					GUI.DrawTexture(rect2, this.button);
 					GUI.color = Color.white;
-					position3 = rect4;
+					icon2 = rect2;
 					GUI.color = this.c3;
-					GUI.DrawTexture(rect4, this.selected);
+					GUI.DrawTexture(rect2, this.selected);
 					GUI.color = Color.white;
-					if (this.j2Drag != -1 && this.times2[num10] <= 0)
+					if (this.j2Drag != -1 && this.times2[j] <= 0)
 					{
 						if (!statics.touch)
 						{
-							if (!rect5.Contains(Input.mousePosition))
+							if (!hit2.Contains(Input.mousePosition))
 							{
 								// The dragged icon sits to the left of the pointer here, mirroring
 								// player one, whose icon starts at the pointer.
-								position3.x = Input.mousePosition.x - position3.width;
-								position3.y = (float) Screen.height - Input.mousePosition.y - position3.height / 2f;
-								num11 = 0.6f;
+								icon2.x = Input.mousePosition.x - icon2.width;
+								icon2.y = Screen.height - Input.mousePosition.y - icon2.height / 2f;
+								alpha2 = 0.6f;
 								color2 = GUI.color;
-								color2.a = num11;
+								color2.a = alpha2;
 								GUI.color = color2;
 							}
 						}
 						else
 						{
-							Vector2 position4 = this.touchId(this.j2Drag).position;
-							if (!rect5.Contains(position4))
+							Vector2 point = this.touchId(this.j2Drag).position;
+							if (!hit2.Contains(point))
 							{
-								position3.x = position4.x - position3.width;
-								position3.y = (float) Screen.height - position4.y - position3.height / 2f;
-								num11 = 0.6f;
+								icon2.x = point.x - icon2.width;
+								icon2.y = Screen.height - point.y - icon2.height / 2f;
+								alpha2 = 0.6f;
 								color2 = GUI.color;
-								color2.a = num11;
+								color2.a = alpha2;
 								GUI.color = color2;
 							}
 						}
 					}
 				}
-				this.drawInverted(position3, ((general) this.data.ejercito2[num10].GetComponent(typeof(general))).icon);
-				num11 = 1f;
+				this.drawInverted(icon2, ((general) this.data.ejercito2[j].GetComponent(typeof(general))).icon);
+				alpha2 = 1f;
 				color2 = GUI.color;
-				color2.a = num11;
+				color2.a = alpha2;
 				GUI.color = color2;
-				if (this.times2[num10] > 0)
+				if (this.times2[j] > 0)
 				{
-					int num14 = Mathf.CeilToInt(this.times2[num10]);
-					if (num14 >= 10)
+					int cooldown = Mathf.CeilToInt(this.times2[j]);
+					if (cooldown >= 10)
 					{
-						rect4.width = rect4.width / 2f;
-						GUI.DrawTexture(rect4, this.nums[num14 / 10 % 10], ScaleMode.ScaleToFit);
-						rect4.x = rect4.x + rect4.width;
+						rect2.width = rect2.width / 2f;
+						GUI.DrawTexture(rect2, this.nums[cooldown / 10 % 10], ScaleMode.ScaleToFit);
+						rect2.x = rect2.x + rect2.width;
 					}
 					else
 					{
-						rect4.width = rect4.width / 2f;
-						rect4.x = rect4.x + rect4.width / 2f;
+						rect2.width = rect2.width / 2f;
+						rect2.x = rect2.x + rect2.width / 2f;
 					}
-					GUI.DrawTexture(rect4, this.nums[num14 % 10], ScaleMode.ScaleToFit);
+					GUI.DrawTexture(rect2, this.nums[cooldown % 10], ScaleMode.ScaleToFit);
 				}
 			}
 		}
@@ -732,36 +732,36 @@ public class interface_tutorial : MonoBehaviour
 				this.started = true;
 				this.go_temp = 0.5f;
 			}
-			int num15 = (int) this.prepare;
+			int seconds = (int) this.prepare;
 			// While the countdown runs, the digit shown is nums[whole seconds+1], so prepare=2.5
 			// shows nums[3].
-			GUI.DrawTexture(new Rect((float) (Screen.width / 4), (float) (Screen.height / 4), (float) (Screen.width / 2), (float) (Screen.height / 2)), this.nums[num15 + 1], ScaleMode.ScaleToFit);
+			GUI.DrawTexture(new Rect((float) (Screen.width / 4), (float) (Screen.height / 4), (float) (Screen.width / 2), (float) (Screen.height / 2)), this.nums[seconds + 1], ScaleMode.ScaleToFit);
 		}
 		if (this.go_temp > 0)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), this.go, ScaleMode.ScaleToFit);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.go, ScaleMode.ScaleToFit);
 		}
-		float num16 = (float) Screen.height / 3f;
-		float num17 = num16 * 2f;
-		Rect position5 = new Rect((float) Screen.width - num17, 0f, num17, num16);
-		float num18 = num16 / 4f;
-		bool flag = false;
-		int num19 = 0;
+		float panelHeight = Screen.height / 3f;
+		float panelWidth = panelHeight * 2f;
+		Rect panel = new Rect(Screen.width - panelWidth, 0f, panelWidth, panelHeight);
+		float nextSize = panelHeight / 4f;
+		bool showNext = false;
+		int next = 0;
 		this.onlyLast = false;
 		// These flags are reset each frame and only the current step may relax them. Blockk
 		// defaults to true, so lane drops are refused unless the step clears it.
 		this.blockk = true;
 		bool paused = ((android) base.GetComponent(typeof(android))).paused;
-		// This is the tutorial state machine. Num19 is the state that the next-arrow button moves
-		// to, and flag controls whether that button appears. States 0 and 11 form the intro, and
+		// This is the tutorial state machine. Next is the state that the next-arrow button moves
+		// to, and showNext controls whether that button appears. States 0 and 11 form the intro, and
 		// 22 is the end.
 		switch (this.tutoState)
 		{
 		case 0:
 		{
-			Time.timeScale = (float) 0;
-			num19 = 11;
-			flag = true;
+			Time.timeScale = 0f;
+			next = 11;
+			showNext = true;
 			if (this.slide <= 0)
 			{
 				this.slide = 0.01f;
@@ -782,34 +782,34 @@ public class interface_tutorial : MonoBehaviour
 			{
 				this.tutoState = 2;
 			}
-			num19 = 2;
+			next = 2;
 			break;
 		}
 		case 2:
 		{
-			Time.timeScale = (float) 0;
+			Time.timeScale = 0f;
 			if (this.slide <= 0)
 			{
 				this.slide = 0.01f;
 			}
 			this.tutolab = 1;
-			num19 = 3;
+			next = 3;
 			if (this.actualid == 0)
 			{
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			break;
 		}
 		case 3:
 		{
-			Time.timeScale = (float) 0;
+			Time.timeScale = 0f;
 			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameObject.Find("arrows").transform);
 			while (enumerator.MoveNext())
 			{
-				object obj = enumerator.Current;
-				Transform transform = (Transform) ((!(obj is Transform)) ? RuntimeServices.Coerce(obj, typeof(Transform)) : obj);
-				transform.gameObject.renderer.enabled = true;
-				UnityRuntimeServices.Update(enumerator, transform);
+				object current = enumerator.Current;
+				Transform child = (Transform) ((!(current is Transform)) ? RuntimeServices.Coerce(current, typeof(Transform)) : current);
+				child.gameObject.renderer.enabled = true;
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 			this.actualid = 0;
 			if (this.slide <= 0)
@@ -818,29 +818,29 @@ public class interface_tutorial : MonoBehaviour
 			}
 			this.blockk = false;
 			this.tutolab = 1;
-			num19 = 4;
+			next = 4;
 			break;
 		}
 		case 4:
 		{
-			num19 = 5;
+			next = 5;
 			Time.timeScale = ((!paused) ? 1f : 0f);
 			if (this.slide2 <= 0 && this.slide > 0)
 			{
 				this.slide2 = 0.01f;
 			}
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(GameObject.Find("arrows").transform);
-			while (enumerator2.MoveNext())
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameObject.Find("arrows").transform);
+			while (enumerator.MoveNext())
 			{
-				object obj2 = enumerator2.Current;
-				Transform transform2 = (Transform) ((!(obj2 is Transform)) ? RuntimeServices.Coerce(obj2, typeof(Transform)) : obj2);
-				transform2.gameObject.renderer.enabled = false;
-				UnityRuntimeServices.Update(enumerator2, transform2);
+				object current = enumerator.Current;
+				Transform child = (Transform) ((!(current is Transform)) ? RuntimeServices.Coerce(current, typeof(Transform)) : current);
+				child.gameObject.renderer.enabled = false;
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 			this.tutolab = 1;
 			if (this.soldier != null && !(this.soldier.transform.position.x <= this.markers[2].position.x))
 			{
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			// This depends on soldier having been set by maker in step 3. It spawns one enemy once
 			// the soldier passes markers[1], and only while there is no enemy.
@@ -853,8 +853,8 @@ public class interface_tutorial : MonoBehaviour
 		case 5:
 		{
 			this.times[1] = 0;
-			num19 = 6;
-			Time.timeScale = (float) 0;
+			next = 6;
+			Time.timeScale = 0f;
 			if (this.slide <= 0)
 			{
 				this.slide = 0.01f;
@@ -862,14 +862,14 @@ public class interface_tutorial : MonoBehaviour
 			this.tutolab = 2;
 			if (this.actualid == 1)
 			{
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			break;
 		}
 		case 6:
 		{
-			Time.timeScale = (float) 0;
-			num19 = 7;
+			Time.timeScale = 0f;
+			next = 7;
 			this.onlyLast = true;
 			this.actualid = 1;
 			this.blockk = false;
@@ -885,7 +885,7 @@ public class interface_tutorial : MonoBehaviour
 		}
 		case 7:
 		{
-			num19 = 8;
+			next = 8;
 			GameObject.Find("arr" + this.tutoInd.ToString()).renderer.enabled = false;
 			GameObject.Find("arr_" + this.tutoInd.ToString()).renderer.enabled = false;
 			Time.timeScale = ((!paused) ? 1f : 0f);
@@ -902,77 +902,77 @@ public class interface_tutorial : MonoBehaviour
 		}
 		case 8:
 		{
-			num19 = 9;
-			Time.timeScale = (float) 0;
-			float num20 = (float) Screen.width / 8f;
-			Rect rect6 = new Rect((float) Screen.width / 2f - num20 / 2f, (float) (Screen.height / 5), num, num);
-			GUIUtility.RotateAroundPivot(180f, new Vector2(rect6.x + rect6.width / 2f, rect6.y + rect6.height / 2f));
-			GUI.DrawTexture(rect6, this.arrow);
-			GUIUtility.RotateAroundPivot(-180f, new Vector2(rect6.x + rect6.width / 2f, rect6.y + rect6.height / 2f));
+			next = 9;
+			Time.timeScale = 0f;
+			float arrowWidth = Screen.width / 8f;
+			Rect arrowRect = new Rect(Screen.width / 2f - arrowWidth / 2f, (float) (Screen.height / 5), size, size);
+			GUIUtility.RotateAroundPivot(180f, new Vector2(arrowRect.x + arrowRect.width / 2f, arrowRect.y + arrowRect.height / 2f));
+			GUI.DrawTexture(arrowRect, this.arrow);
+			GUIUtility.RotateAroundPivot(-180f, new Vector2(arrowRect.x + arrowRect.width / 2f, arrowRect.y + arrowRect.height / 2f));
 			this.tutolab = 3;
 			if (this.slide <= 0)
 			{
 				this.slide = 0.01f;
 			}
-			flag = true;
+			showNext = true;
 			break;
 		}
 		case 9:
 		{
-			num19 = 10;
-			Time.timeScale = (float) 0;
+			next = 10;
+			Time.timeScale = 0f;
 			this.tutolab = 4;
-			flag = true;
+			showNext = true;
 			break;
 		}
 		case 10:
 		{
-			num19 = 12;
-			Time.timeScale = (float) 0;
+			next = 12;
+			Time.timeScale = 0f;
 			this.tutolab = 5;
-			flag = true;
+			showNext = true;
 			break;
 		}
 		case 11:
 		{
-			num19 = 1;
-			Time.timeScale = (float) 0;
-			Rect rect7 = new Rect(num * 0.75f, num * 0.75f, num, num);
-			GUIUtility.RotateAroundPivot(135f, new Vector2(rect7.x + rect7.width / 2f, rect7.y + rect7.height / 2f));
-			GUI.DrawTexture(rect7, this.arrow);
-			GUIUtility.RotateAroundPivot(-135f, new Vector2(rect7.x + rect7.width / 2f, rect7.y + rect7.height / 2f));
+			next = 1;
+			Time.timeScale = 0f;
+			Rect arrowRect = new Rect(size * 0.75f, size * 0.75f, size, size);
+			GUIUtility.RotateAroundPivot(135f, new Vector2(arrowRect.x + arrowRect.width / 2f, arrowRect.y + arrowRect.height / 2f));
+			GUI.DrawTexture(arrowRect, this.arrow);
+			GUIUtility.RotateAroundPivot(-135f, new Vector2(arrowRect.x + arrowRect.width / 2f, arrowRect.y + arrowRect.height / 2f));
 			this.tutolab = 6;
-			flag = true;
+			showNext = true;
 			break;
 		}
 		case 12:
 		{
-			num19 = 13;
+			next = 13;
 			this.times[2] = 0;
-			Time.timeScale = (float) 0;
+			Time.timeScale = 0f;
 			this.tutolab = 7;
 			if (this.actualid == 2)
 			{
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			this.soldier = null;
 			break;
 		}
 		case 13:
 		{
-			Time.timeScale = (float) 0;
+			Time.timeScale = 0f;
 			this.actualid = 2;
-			IEnumerator enumerator3 = UnityRuntimeServices.GetEnumerator(GameObject.Find("arrows").transform);
-			while (enumerator3.MoveNext())
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameObject.Find("arrows").transform);
+			while (enumerator.MoveNext())
 			{
-				object obj3 = enumerator3.Current;
-				Transform transform3 = (Transform) ((!(obj3 is Transform)) ? RuntimeServices.Coerce(obj3, typeof(Transform)) : obj3);
-				transform3.gameObject.renderer.enabled = true;
-				UnityRuntimeServices.Update(enumerator3, transform3);
+				object current = enumerator.Current;
+				Transform child = (Transform) ((!(current is Transform)) ? RuntimeServices.Coerce(current, typeof(Transform)) : current);
+				child.gameObject.renderer.enabled = true;
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 			this.tutolab = 7;
 			this.blockk = false;
-			num19 = 14;
+			next = 14;
 			break;
 		}
 		case 14:
@@ -982,16 +982,16 @@ public class interface_tutorial : MonoBehaviour
 			{
 				this.slide2 = 0.01f;
 			}
-			IEnumerator enumerator4 = UnityRuntimeServices.GetEnumerator(GameObject.Find("arrows").transform);
-			while (enumerator4.MoveNext())
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameObject.Find("arrows").transform);
+			while (enumerator.MoveNext())
 			{
-				object obj4 = enumerator4.Current;
-				Transform transform4 = (Transform) ((!(obj4 is Transform)) ? RuntimeServices.Coerce(obj4, typeof(Transform)) : obj4);
-				transform4.gameObject.renderer.enabled = false;
-				UnityRuntimeServices.Update(enumerator4, transform4);
+				object current = enumerator.Current;
+				Transform child = (Transform) ((!(current is Transform)) ? RuntimeServices.Coerce(current, typeof(Transform)) : current);
+				child.gameObject.renderer.enabled = false;
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 			this.tutolab = 7;
-			num19 = 15;
+			next = 15;
 			// Step 13's spawn through maker must have set soldier, because this dereferences it.
 			if (!(this.soldier.transform.position.x <= this.markers[1].position.x))
 			{
@@ -1000,15 +1000,15 @@ public class interface_tutorial : MonoBehaviour
 				// Three enemies are spawned together on the player's lane.
 				this.maker(this.tutoInd, true);
 				this.maker(this.tutoInd, true);
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			break;
 		}
 		case 15:
 		{
 			this.times[3] = 0;
-			num19 = 16;
-			Time.timeScale = (float) 0;
+			next = 16;
+			Time.timeScale = 0f;
 			if (this.slide <= 0)
 			{
 				this.slide = 0.01f;
@@ -1016,17 +1016,17 @@ public class interface_tutorial : MonoBehaviour
 			this.tutolab = 8;
 			if (this.actualid == 3)
 			{
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			break;
 		}
 		case 16:
 		{
-			Time.timeScale = (float) 0;
+			Time.timeScale = 0f;
 			this.actualid = 3;
 			// This step has no arrow button, so it can only move forward through the spawn handled
 			// in maker.
-			num19 = 16;
+			next = 16;
 			this.onlyLast = true;
 			this.blockk = false;
 			GameObject.Find("arr" + this.tutoInd.ToString()).renderer.enabled = true;
@@ -1036,7 +1036,7 @@ public class interface_tutorial : MonoBehaviour
 		}
 		case 17:
 		{
-			num19 = 18;
+			next = 18;
 			GameObject.Find("arr" + this.tutoInd.ToString()).renderer.enabled = false;
 			GameObject.Find("arr_" + this.tutoInd.ToString()).renderer.enabled = false;
 			if (this.slide2 <= 0 && this.slide > 0)
@@ -1052,7 +1052,7 @@ public class interface_tutorial : MonoBehaviour
 		}
 		case 18:
 		{
-			num19 = 19;
+			next = 19;
 			// A 10 s cooldown is forced on the last unit, so step 19 waits for it to run out while
 			// play continues.
 			this.times[4] = 10f;
@@ -1061,26 +1061,26 @@ public class interface_tutorial : MonoBehaviour
 				this.slide = 0.01f;
 			}
 			this.tutolab = 9;
-			Time.timeScale = (float) 0;
-			this.tutoState = num19;
+			Time.timeScale = 0f;
+			this.tutoState = next;
 			break;
 		}
 		case 19:
 		{
-			num19 = 20;
+			next = 20;
 			Time.timeScale = ((!paused) ? 1f : 0f);
 			this.tutolab = 9;
 			if (this.times[4] <= 0 && this.actualid == 4)
 			{
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			break;
 		}
 		case 20:
 		{
-			Time.timeScale = (float) 0;
+			Time.timeScale = 0f;
 			this.actualid = 4;
-			num19 = 21;
+			next = 21;
 			this.blockk = false;
 			this.tutoInd = 2;
 			this.onlyLast = true;
@@ -1092,7 +1092,7 @@ public class interface_tutorial : MonoBehaviour
 		}
 		case 21:
 		{
-			num19 = 22;
+			next = 22;
 			Time.timeScale = ((!paused) ? 1f : 0f);
 			GameObject.Find("arr" + this.tutoInd.ToString()).renderer.enabled = false;
 			GameObject.Find("arr_" + this.tutoInd.ToString()).renderer.enabled = false;
@@ -1109,40 +1109,40 @@ public class interface_tutorial : MonoBehaviour
 				this.maker(1, true);
 				this.maker(2, true);
 				this.maker(3, true);
-				this.tutoState = num19;
+				this.tutoState = next;
 			}
 			this.tutolab = 11;
-			flag = true;
+			showNext = true;
 			break;
 		}
 		case 22:
 		{
-			num19 = 22;
+			next = 22;
 			this.tutolab = 11;
-			flag = true;
+			showNext = true;
 			break;
 		}
 		}
-		position5.x = (float) this.xPos;
-		GUI.DrawTexture(position5, this.bkg, ScaleMode.ScaleToFit);
-		GUI.DrawTexture(position5, this.tutoLabels[this.tutolab], ScaleMode.ScaleToFit);
-		position5 = new Rect(position5.x + num17 - num18, position5.y + num16 - num18, num18, num18);
-		if (flag)
+		panel.x = this.xPos;
+		GUI.DrawTexture(panel, this.bkg, ScaleMode.ScaleToFit);
+		GUI.DrawTexture(panel, this.tutoLabels[this.tutolab], ScaleMode.ScaleToFit);
+		panel = new Rect(panel.x + panelWidth - nextSize, panel.y + panelHeight - nextSize, nextSize, nextSize);
+		if (showNext)
 		{
-			if (GUI.Button(position5, string.Empty, this.tutoButton))
+			if (GUI.Button(panel, string.Empty, this.tutoButton))
 			{
 				// On the last step the button leaves the tutorial for the menu scene and does not
 				// advance.
 				if (this.tutoState != 22)
 				{
-					this.tutoState = num19;
+					this.tutoState = next;
 				}
 				else
 				{
 					Application.LoadLevel("menu");
 				}
 			}
-			GUI.DrawTexture(position5, this.right, ScaleMode.ScaleToFit);
+			GUI.DrawTexture(panel, this.right, ScaleMode.ScaleToFit);
 		}
 	}
 
@@ -1160,21 +1160,21 @@ public class interface_tutorial : MonoBehaviour
 			this.bkgtimes = new float[512];
 		}
 		Color[] pixels = this.bkg.GetPixels();
-		int num = 0;
-		float[] array = this.bkgtimes;
-		for (int i = 0; i < array.Length; i++)
+		int pixel = 0;
+		float[] timers = this.bkgtimes;
+		for (int i = 0; i < timers.Length; i++)
 		{
-			array[i] = array[i] - this.delta;
-			if (array[i] <= 0f)
+			timers[i] = timers[i] - this.delta;
+			if (timers[i] <= 0f)
 			{
-				array[i] = UnityEngine.Random.Range(0.8f, 2.8f);
-				pixels[num] = Color.Lerp(this.bkgCol1, this.bkgCol2, UnityEngine.Random.Range(0f, 1f));
-				if (num == 0)
+				timers[i] = UnityEngine.Random.Range(0.8f, 2.8f);
+				pixels[pixel] = Color.Lerp(this.bkgCol1, this.bkgCol2, UnityEngine.Random.Range(0f, 1f));
+				if (pixel == 0)
 				{
-					pixels[num].a = 0;
+					pixels[pixel].a = 0;
 				}
 			}
-			num++;
+			pixel++;
 		}
 		this.bkg.SetPixels(pixels);
 		this.bkg.Apply();
@@ -1182,29 +1182,29 @@ public class interface_tutorial : MonoBehaviour
 
 	public virtual void maker(int ind, bool inv)
 	{
-		GameObject gameObject = null;
-		float num;
+		GameObject unit = null;
+		float offset;
 		if (inv)
 		{
 			// The spawn x is offset by half the collider width, adjusted by the collider centre
 			// and scaled. This places the unit's edge at the base marker instead of its pivot.
 			// Player two spawns to the right of markers[4], and player one to the left of
 			// markers[0].
-			num = ((BoxCollider) this.data.ejercito2[this.actualid2].collider).size.x / 2f;
-			num -= ((BoxCollider) this.data.ejercito2[this.actualid2].collider).center.x;
-			num *= this.data.ejercito2[this.actualid2].transform.localScale.x;
-			gameObject = (GameObject) UnityEngine.Object.Instantiate(this.data.ejercito2[this.actualid2], new Vector3(this.markers[4].position.x + num, this.markers[4].position.y + this.voffset, this.bars2[ind].transform.position.z), base.transform.rotation);
-			((general) gameObject.GetComponent(typeof(general))).invert = true;
-			((general) gameObject.GetComponent(typeof(general))).activate(this.actualid2, ind);
+			offset = ((BoxCollider) this.data.ejercito2[this.actualid2].collider).size.x / 2f;
+			offset -= ((BoxCollider) this.data.ejercito2[this.actualid2].collider).center.x;
+			offset *= this.data.ejercito2[this.actualid2].transform.localScale.x;
+			unit = (GameObject) UnityEngine.Object.Instantiate(this.data.ejercito2[this.actualid2], new Vector3(this.markers[4].position.x + offset, this.markers[4].position.y + this.voffset, this.bars2[ind].transform.position.z), base.transform.rotation);
+			((general) unit.GetComponent(typeof(general))).invert = true;
+			((general) unit.GetComponent(typeof(general))).activate(this.actualid2, ind);
 		}
 		else
 		{
-			num = ((BoxCollider) this.data.ejercito1[this.actualid].collider).size.x / 2f;
-			num += ((BoxCollider) this.data.ejercito1[this.actualid].collider).center.x;
-			num *= this.data.ejercito1[this.actualid].transform.localScale.x;
-			gameObject = (GameObject) UnityEngine.Object.Instantiate(this.data.ejercito1[this.actualid], new Vector3(this.markers[0].position.x - num, this.markers[0].position.y + this.voffset, this.bars[ind].transform.position.z), base.transform.rotation);
-			((general) gameObject.GetComponent(typeof(general))).invert = false;
-			((general) gameObject.GetComponent(typeof(general))).activate(this.actualid, ind);
+			offset = ((BoxCollider) this.data.ejercito1[this.actualid].collider).size.x / 2f;
+			offset += ((BoxCollider) this.data.ejercito1[this.actualid].collider).center.x;
+			offset *= this.data.ejercito1[this.actualid].transform.localScale.x;
+			unit = (GameObject) UnityEngine.Object.Instantiate(this.data.ejercito1[this.actualid], new Vector3(this.markers[0].position.x - offset, this.markers[0].position.y + this.voffset, this.bars[ind].transform.position.z), base.transform.rotation);
+			((general) unit.GetComponent(typeof(general))).invert = false;
+			((general) unit.GetComponent(typeof(general))).activate(this.actualid, ind);
 		}
 		// Spawns made during specific tutorial steps advance the state machine here, so maker is
 		// the only way steps 3, 6, 13, 16 and 20 move forward. Step 4 records the spawned unit as
@@ -1213,34 +1213,34 @@ public class interface_tutorial : MonoBehaviour
 		{
 			this.tutoInd = ind;
 			this.tutoState = 4;
-			this.soldier = gameObject;
+			this.soldier = unit;
 		}
 		else if (this.tutoState == 6)
 		{
 			this.tutoState = 7;
-			this.soldier = gameObject;
+			this.soldier = unit;
 		}
 		else if (this.tutoState == 4)
 		{
-			this.enemy = gameObject;
+			this.enemy = unit;
 		}
 		else if (this.tutoState == 13)
 		{
 			this.tutoState = 14;
 			this.tutoInd = ind;
-			this.soldier = gameObject;
+			this.soldier = unit;
 		}
 		else if (this.tutoState == 16)
 		{
 			this.tutoState = 17;
 			this.tutoInd = ind;
-			this.soldier = gameObject;
+			this.soldier = unit;
 		}
 		else if (this.tutoState == 20)
 		{
 			this.tutoState = 21;
 			this.tutoInd = ind;
-			this.soldier = gameObject;
+			this.soldier = unit;
 		}
 		else if (this.tutoState == 21)
 		{
@@ -1249,26 +1249,26 @@ public class interface_tutorial : MonoBehaviour
 			// stacked on one point.
 			if (this.actualid2 == 1)
 			{
-				float num2 = gameObject.transform.position.x + 2f;
-				Vector3 position2 = gameObject.transform.position;
-				position2.x = num2;
-				gameObject.transform.position = position2;
+				float x = unit.transform.position.x + 2f;
+				Vector3 position = unit.transform.position;
+				position.x = x;
+				unit.transform.position = position;
 			}
 			if (this.actualid2 == 2)
 			{
-				float num4 = gameObject.transform.position.x + 2f;
-				Vector3 position3 = gameObject.transform.position;
-				position3.x = num4;
-				gameObject.transform.position = position3;
+				float x = unit.transform.position.x + 2f;
+				Vector3 position = unit.transform.position;
+				position.x = x;
+				unit.transform.position = position;
 			}
 			if (this.actualid2 == 3)
 			{
-				float num6 = gameObject.transform.position.x + 3f;
-				Vector3 position4 = gameObject.transform.position;
-				position4.x = num6;
-				gameObject.transform.position = position4;
+				float x = unit.transform.position.x + 3f;
+				Vector3 position = unit.transform.position;
+				position.x = x;
+				unit.transform.position = position;
 			}
-			this.enemy = gameObject;
+			this.enemy = unit;
 		}
 	}
 
@@ -1283,26 +1283,26 @@ public class interface_tutorial : MonoBehaviour
 		{
 			return;
 		}
-		float num = (float) Screen.width / 14f;
-		float num2 = num * 0.8f;
-		int num3;
-		num3 = default(int);
-		Rect rect = new Rect(((float) Screen.width - 5f * num2) / 2f, (float) Screen.height / 100f, num2, num);
+		float height = Screen.width / 14f;
+		float width = height * 0.8f;
+		int tens;
+		tens = default(int);
+		Rect rect = new Rect((Screen.width - 5f * width) / 2f, Screen.height / 100f, width, height);
 		if (marker.p1 >= 10)
 		{
-			num3 = marker.p1 / 10;
-			GUI.DrawTexture(rect, this.nums[num3]);
+			tens = marker.p1 / 10;
+			GUI.DrawTexture(rect, this.nums[tens]);
 		}
-		rect.x = rect.x + num2;
+		rect.x = rect.x + width;
 		GUI.DrawTexture(rect, this.nums[marker.p1 % 10]);
-		rect.x = rect.x + num2;
+		rect.x = rect.x + width;
 		GUI.DrawTexture(rect, this.nums[10]);
-		rect.x = rect.x + num2;
+		rect.x = rect.x + width;
 		if (marker.p2 >= 10)
 		{
-			num3 = marker.p2 / 10;
-			GUI.DrawTexture(rect, this.nums[num3]);
-			rect.x = rect.x + num2;
+			tens = marker.p2 / 10;
+			GUI.DrawTexture(rect, this.nums[tens]);
+			rect.x = rect.x + width;
 		}
 		GUI.DrawTexture(rect, this.nums[marker.p2 % 10]);
 	}
@@ -1329,26 +1329,26 @@ public class interface_tutorial : MonoBehaviour
 			{
 				marker.gameObject.SendMessage("startTime");
 			}
-			float num = (float) Screen.width / 20f;
-			float num2 = num * 0.8f;
-			int num3;
-			num3 = default(int);
+			float height = Screen.width / 20f;
+			float width = height * 0.8f;
+			int tens;
+			tens = default(int);
 			// The clock is drawn as mm, a separator (nums[11]), then ss, right-aligned with a
 			// margin of 1% of the width.
-			Rect rect = new Rect((float) Screen.width - 5f * num2 - (float) Screen.width / 100f, (float) Screen.height / 100f, num2, num);
+			Rect rect = new Rect(Screen.width - 5f * width - Screen.width / 100f, Screen.height / 100f, width, height);
 			if (marker.m >= 10)
 			{
-				num3 = marker.m / 10;
-				GUI.DrawTexture(rect, this.nums[num3]);
+				tens = marker.m / 10;
+				GUI.DrawTexture(rect, this.nums[tens]);
 			}
-			rect.x = rect.x + num2;
+			rect.x = rect.x + width;
 			GUI.DrawTexture(rect, this.nums[marker.m % 10]);
-			rect.x = rect.x + num2;
+			rect.x = rect.x + width;
 			GUI.DrawTexture(rect, this.nums[11]);
-			rect.x = rect.x + num2;
-			num3 = marker.s / 10;
-			GUI.DrawTexture(rect, this.nums[num3]);
-			rect.x = rect.x + num2;
+			rect.x = rect.x + width;
+			tens = marker.s / 10;
+			GUI.DrawTexture(rect, this.nums[tens]);
+			rect.x = rect.x + width;
 			GUI.DrawTexture(rect, this.nums[marker.s % 10]);
 		}
 	}
@@ -1357,12 +1357,12 @@ public class interface_tutorial : MonoBehaviour
 	/// This mirrors the icon horizontally around its centre. The second scale by -1 undoes the
 	/// first, leaving the GUI matrix restored.
 	/// </summary>
-	public virtual void drawInverted(Rect re, Texture tex)
+	public virtual void drawInverted(Rect rect, Texture tex)
 	{
-		Vector2 vector = new Vector2(re.x + re.width / 2f, re.y + re.height / 2f);
-		GUIUtility.ScaleAroundPivot(new Vector2(-1f, 1f), vector);
-		GUI.DrawTexture(re, tex, ScaleMode.ScaleToFit);
-		GUIUtility.ScaleAroundPivot(new Vector2(-1f, 1f), vector);
+		Vector2 pivot = new Vector2(rect.x + rect.width / 2f, rect.y + rect.height / 2f);
+		GUIUtility.ScaleAroundPivot(new Vector2(-1f, 1f), pivot);
+		GUI.DrawTexture(rect, tex, ScaleMode.ScaleToFit);
+		GUIUtility.ScaleAroundPivot(new Vector2(-1f, 1f), pivot);
 	}
 
 	/// <summary>
@@ -1390,8 +1390,7 @@ public class interface_tutorial : MonoBehaviour
 	/// </summary>
 	public virtual Touch touchId(int fingerID)
 	{
-		int num = this.touchNum(fingerID);
-		Touch result = default(Touch);
-		return (num != -1) ? Input.touches[num] : result;
+		int index = this.touchNum(fingerID);
+		return (index != -1) ? Input.touches[index] : default(Touch);
 	}
 }
