@@ -314,8 +314,8 @@ public class interface3 : MonoBehaviour
         else
             UIsize = Screen.width / 11;
 
-        Rect thebutt = new Rect();
-        Rect rcoll = new Rect();
+        Rect slot = new Rect();
+        Rect column = new Rect();
         int c = 0;
 
         mark ();
@@ -342,46 +342,46 @@ public class interface3 : MonoBehaviour
             for (c = 0; c < 5; c++)
             {
                 if (!statics.j2 && t != 0)
-                    thebutt = new Rect(buttonpos + (UIsize + inter) * c, Screen.height - UIsize, UIsize, UIsize);
+                    slot = new Rect(buttonpos + (UIsize + inter) * c, Screen.height - UIsize, UIsize, UIsize);
                 else
-                    thebutt = new Rect((UIsize + inter) * c, Screen.height - UIsize, UIsize, UIsize);
+                    slot = new Rect((UIsize + inter) * c, Screen.height - UIsize, UIsize, UIsize);
 
                 tcolor = c02;
 
                 GUI.color = tcolor;
-                GUI.DrawTexture(thebutt, button);
+                GUI.DrawTexture(slot, button);
                 GUI.color = Color.white;
 
-                Rect icon = thebutt;
+                Rect icon = slot;
 
-                float we = (thebutt.width * 0.1f);
+                float pad = (slot.width * 0.1f);
 
-                icon.x += we;
-                icon.y += we;
-                icon.height = 8 * we;
-                icon.width = 8 * we;
+                icon.x += pad;
+                icon.y += pad;
+                icon.height = 8 * pad;
+                icon.width = 8 * pad;
 
                 GUI.DrawTexture(icon, ((general)data.ejercito1[c].GetComponent(typeof(general))).icon);
 
-                rcoll = thebutt;
+                column = slot;
                 // GUI rects count y from the top, while mouse and touch positions count from the
                 // bottom. A rect at y 0 with the button height covers the same bottom strip in
                 // input coordinates.
-                rcoll.y = 0;
+                column.y = 0;
                     
                 if (j1)
                 {
                     if (!statics.touch)
                     {
-                        if (rcoll.Contains(Input.mousePosition))
+                        if (column.Contains(Input.mousePosition))
                         {
                             tcolor = c3;
 
                             GUI.color = tcolor;
-                            GUI.DrawTexture(thebutt, button);
+                            GUI.DrawTexture(slot, button);
                             GUI.color = Color.white;
 
-                            GUI.DrawTexture(thebutt, ((general)data.ejercito1[c].GetComponent(typeof(general))).icon);
+                            GUI.DrawTexture(slot, ((general)data.ejercito1[c].GetComponent(typeof(general))).icon);
                 
                             if (Input.GetMouseButtonUp(0))
                                 actualid = c;
@@ -390,27 +390,27 @@ public class interface3 : MonoBehaviour
                     else
                     {
                         int i = 0;
-                        Touch tt = new Touch();
+                        Touch touch = new Touch();
 
                         for (i = 0; i < Input.touchCount; i++)
                         {
-                            tt = Input.touches[i];
+                            touch = Input.touches[i];
 
-                            if (rcoll.Contains(tt.position))
+                            if (column.Contains(touch.position))
                             {
                                 tcolor = c3;
 
                                 GUI.color = tcolor;
-                                GUI.DrawTexture(thebutt, button);
+                                GUI.DrawTexture(slot, button);
                                 GUI.color = Color.white;
 
-                                GUI.DrawTexture(thebutt, ((general)data.ejercito1[c].GetComponent(typeof(general))).icon);
+                                GUI.DrawTexture(slot, ((general)data.ejercito1[c].GetComponent(typeof(general))).icon);
                             }
 
                             // A selection is taken when a touch ends or is cancelled inside the
                             // button, not when it begins.
-                            if (tt.phase == TouchPhase.Ended || tt.phase == TouchPhase.Canceled)
-                            if (rcoll.Contains(tt.position))
+                            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+                            if (column.Contains(touch.position))
                                 actualid = c;
                         }
                     }
@@ -423,17 +423,17 @@ public class interface3 : MonoBehaviour
                     tcolor = c4;
 
                     GUI.color = tcolor;
-                    GUI.DrawTexture(thebutt, button);
+                    GUI.DrawTexture(slot, button);
                     GUI.color = Color.white;
-                    GUI.DrawTexture(thebutt, ((general)data.ejercito1[c].GetComponent(typeof(general))).icon);
+                    GUI.DrawTexture(slot, ((general)data.ejercito1[c].GetComponent(typeof(general))).icon);
                 }
             }
         }
 
         prog3.setto(j1t / j1tm, bl1);
 
-        Rect thebutts = new Rect();
-        Rect rcolls = new Rect();
+        Rect slot2 = new Rect();
+        Rect column2 = new Rect();
         int cs = 0;
 
         Color tcolors = new Color();
@@ -445,45 +445,45 @@ public class interface3 : MonoBehaviour
             {
                 if (!statics.j1 && t != 0)
                 {
-                    thebutts = new Rect(buttonpos + (UIsize + inter) * cs, Screen.height - UIsize, UIsize, UIsize);
+                    slot2 = new Rect(buttonpos + (UIsize + inter) * cs, Screen.height - UIsize, UIsize, UIsize);
                 }
                 else
-                    thebutts = new Rect(Screen.width - (UIsize * (cs + 1) + inter * cs), Screen.height - UIsize, UIsize, UIsize);
+                    slot2 = new Rect(Screen.width - (UIsize * (cs + 1) + inter * cs), Screen.height - UIsize, UIsize, UIsize);
 
                 tcolors = c0;
 
                 GUI.color = tcolors;
-                GUI.DrawTexture(thebutts, button);
+                GUI.DrawTexture(slot2, button);
                 GUI.color = Color.white;
                 
-                Rect icons = thebutts;
+                Rect icons = slot2;
 
-                float we = (thebutts.width * 0.1f);
+                float pad = (slot2.width * 0.1f);
 
-                icons.x += we;
-                icons.y += we;
-                icons.height = 8 * we;
-                icons.width = 8 * we;
+                icons.x += pad;
+                icons.y += pad;
+                icons.height = 8 * pad;
+                icons.width = 8 * pad;
                 
                 // Side two's icons are mirrored so they face the opposite direction.
                 drawInverted(icons, ((general)data.ejercito2[cs].GetComponent(typeof(general))).icon);
 
-                rcolls = thebutts;
-                rcolls.y = 0;
+                column2 = slot2;
+                column2.y = 0;
                         
                 if (j2)
                 {
                     if (!statics.touch)
                     {
-                        if (rcolls.Contains(Input.mousePosition))
+                        if (column2.Contains(Input.mousePosition))
                         {
                             tcolors = c2;
 
                             GUI.color = tcolors;
-                            GUI.DrawTexture(thebutts, button);
+                            GUI.DrawTexture(slot2, button);
                             GUI.color = Color.white;
 
-                            drawInverted(thebutts, ((general)data.ejercito2[cs].GetComponent(typeof(general))).icon);
+                            drawInverted(slot2, ((general)data.ejercito2[cs].GetComponent(typeof(general))).icon);
                 
                             if (Input.GetMouseButtonUp(0))
                                 actualid2 = cs;
@@ -492,25 +492,25 @@ public class interface3 : MonoBehaviour
                     else
                     {
                         int i = 0;
-                        Touch tt = new Touch();
+                        Touch touch = new Touch();
 
                         for (i = 0; i < Input.touchCount; i++)
                         {
-                            tt = Input.touches[i];
+                            touch = Input.touches[i];
 
-                            if (rcolls.Contains(tt.position))
+                            if (column2.Contains(touch.position))
                             {
                                 tcolors = c2;
 
                                 GUI.color = tcolors;
-                                GUI.DrawTexture(thebutts, button);
+                                GUI.DrawTexture(slot2, button);
                                 GUI.color = Color.white;
 
-                                drawInverted(thebutts, ((general)data.ejercito2[cs].GetComponent(typeof(general))).icon);
+                                drawInverted(slot2, ((general)data.ejercito2[cs].GetComponent(typeof(general))).icon);
                             }
 
-                            if (tt.phase == TouchPhase.Ended || tt.phase == TouchPhase.Canceled)
-                            if (rcolls.Contains(tt.position))
+                            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+                            if (column2.Contains(touch.position))
                                 actualid2 = cs;
                         }
                     }
@@ -521,10 +521,10 @@ public class interface3 : MonoBehaviour
                     tcolors = c1;
 
                     GUI.color = tcolors;
-                    GUI.DrawTexture(thebutts, button);
+                    GUI.DrawTexture(slot2, button);
                     GUI.color = Color.white;
 
-                    drawInverted(thebutts, ((general)data.ejercito2[cs].GetComponent(typeof(general))).icon);
+                    drawInverted(slot2, ((general)data.ejercito2[cs].GetComponent(typeof(general))).icon);
                 }
             }
         }
@@ -631,7 +631,7 @@ public class interface3 : MonoBehaviour
         
         levelizeIA();
 
-        float theClump;
+        float chance;
         
         if (!b)
         {
@@ -668,8 +668,8 @@ public class interface3 : MonoBehaviour
                         // penalization), so slow or penalized units come up less often. For
                         // example, time 2 and penalization 0 give 0.5. The loop repeats until some
                         // pick is kept.
-                        theClump = 1 / (((general)data.ejercito1[actualid].GetComponent(typeof(general))).time + ((general)data.ejercito1[actualid].GetComponent(typeof(general))).penalization);
-                        if (Random.Range(0f, 1f) < theClump)
+                        chance = 1 / (((general)data.ejercito1[actualid].GetComponent(typeof(general))).time + ((general)data.ejercito1[actualid].GetComponent(typeof(general))).penalization);
+                        if (Random.Range(0f, 1f) < chance)
                             f = true;
                     }
                     j1tm = ((general)data.ejercito1[actualid].GetComponent(typeof(general))).time;
@@ -689,9 +689,9 @@ public class interface3 : MonoBehaviour
                 while (!f)
                 {   
                     actualid = Random.Range(0, 5);
-                    theClump = 1 / (((general)data.ejercito1[actualid].GetComponent(typeof(general))).time + ((general)data.ejercito1[actualid].GetComponent(typeof(general))).penalization);
+                    chance = 1 / (((general)data.ejercito1[actualid].GetComponent(typeof(general))).time + ((general)data.ejercito1[actualid].GetComponent(typeof(general))).penalization);
                     
-                    if (Random.Range(0f, 1f) < theClump)
+                    if (Random.Range(0f, 1f) < chance)
                         f = true;
                 }
 
@@ -759,8 +759,8 @@ public class interface3 : MonoBehaviour
                     while (!f)
                     {   
                         actualid2 = Random.Range(0, 5);
-                        theClump = 1 / (((general)data.ejercito2[actualid2].GetComponent(typeof(general))).time + ((general)data.ejercito2[actualid2].GetComponent(typeof(general))).penalization);
-                        if (Random.Range(0f, 1f) < theClump)
+                        chance = 1 / (((general)data.ejercito2[actualid2].GetComponent(typeof(general))).time + ((general)data.ejercito2[actualid2].GetComponent(typeof(general))).penalization);
+                        if (Random.Range(0f, 1f) < chance)
                             f = true;
                     }
                     j2tm = ((general)data.ejercito2[actualid2].GetComponent(typeof(general))).time;
@@ -779,8 +779,8 @@ public class interface3 : MonoBehaviour
                 while (!f)
                 {   
                     actualid2 = Random.Range(0, 5);
-                    theClump = 1 / (((general)data.ejercito2[actualid2].GetComponent(typeof(general))).time + ((general)data.ejercito2[actualid2].GetComponent(typeof(general))).penalization);
-                    if (Random.Range(0f, 1f) < theClump)
+                    chance = 1 / (((general)data.ejercito2[actualid2].GetComponent(typeof(general))).time + ((general)data.ejercito2[actualid2].GetComponent(typeof(general))).penalization);
+                    if (Random.Range(0f, 1f) < chance)
                         f = true;
                 }
 
@@ -870,44 +870,44 @@ public class interface3 : MonoBehaviour
     /// </summary>
     public virtual void mark ()
     {
-        marker heheph = (marker)GameObject.Find("points").GetComponent (typeof(marker));
+        marker points = (marker)GameObject.Find("points").GetComponent (typeof(marker));
 
-        if (heheph.sudden)
+        if (points.sudden)
             return;
 
         float s = Screen.width / 14f;
-        float dd = s * 0.8f;
+        float width = s * 0.8f;
         int a;
 
-        Rect theBox = new Rect((Screen.width - 5f * dd) / 2f, Screen.height / 100f, dd, s);
+        Rect rect = new Rect((Screen.width - 5f * width) / 2f, Screen.height / 100f, width, s);
 
         // The slot for side one's tens digit is always reserved, so the digits keep their
         // position.
-        if (heheph.p1 >= 10)
+        if (points.p1 >= 10)
         {
-            a = heheph.p1/10;
-            GUI.DrawTexture(theBox, nums[a]);
+            a = points.p1/10;
+            GUI.DrawTexture(rect, nums[a]);
         }
 
-        theBox.x += dd;
+        rect.x += width;
 
-        GUI.DrawTexture(theBox, nums[(heheph.p1 % 10)]);
+        GUI.DrawTexture(rect, nums[(points.p1 % 10)]);
 
-        theBox.x += dd;
+        rect.x += width;
 
-        GUI.DrawTexture(theBox, nums[10]);
+        GUI.DrawTexture(rect, nums[10]);
 
-        theBox.x += dd;
+        rect.x += width;
                 
         // Side two's digits shift right only when a tens digit is present.
-        if (heheph.p2 >= 10)
+        if (points.p2 >= 10)
         {
-            a = heheph.p2/10;
-            GUI.DrawTexture(theBox, nums[a]);
-            theBox.x += dd;
+            a = points.p2/10;
+            GUI.DrawTexture(rect, nums[a]);
+            rect.x += width;
         }
 
-        GUI.DrawTexture(theBox, nums[(heheph.p2 % 10)]);
+        GUI.DrawTexture(rect, nums[(points.p2 % 10)]);
     }
 
     public virtual void time()
@@ -916,48 +916,48 @@ public class interface3 : MonoBehaviour
         if (statics.times[statics.time] == -1)
             return;
 
-        marker heheph = (marker)GameObject.Find("points").GetComponent (typeof(marker));
+        marker points = (marker)GameObject.Find("points").GetComponent (typeof(marker));
 
-        if (heheph.sudden)
+        if (points.sudden)
         {
             // In sudden death the banner replaces the clock until the game is over.
-            if (!heheph.gameover)
+            if (!points.gameover)
                 GUI.DrawTexture(new Rect(Screen.width / 12, Screen.height / 100, Screen.width * 5 / 6, Screen.height / 3), sudden, ScaleMode.ScaleToFit);
 
             return;
         }
                 
         // Starts the marker's clock once, after the countdown has ended.
-        if (started && !heheph.started)
-            heheph.gameObject.SendMessage("startTime");
+        if (started && !points.started)
+            points.gameObject.SendMessage("startTime");
 
         float s = Screen.width / 20f;
-        float dd = s * 0.8f;
+        float width = s * 0.8f;
         int a;
 
         // Draws "mm nums[11] ss" at the top right. The seconds always use two digits.
-        Rect theBox = new Rect(Screen.width - 5f * dd - Screen.width / 100f, Screen.height / 100f, dd, s);
+        Rect rect = new Rect(Screen.width - 5f * width - Screen.width / 100f, Screen.height / 100f, width, s);
 
-        if (heheph.m >= 10)
+        if (points.m >= 10)
         {
-            a = heheph.m/10;
-            GUI.DrawTexture(theBox, nums[a]);
+            a = points.m/10;
+            GUI.DrawTexture(rect, nums[a]);
         }
 
-        theBox.x += dd;
-        GUI.DrawTexture(theBox, nums[(heheph.m % 10)]);
+        rect.x += width;
+        GUI.DrawTexture(rect, nums[(points.m % 10)]);
 
-        theBox.x += dd;
-        GUI.DrawTexture(theBox, nums[11]);
+        rect.x += width;
+        GUI.DrawTexture(rect, nums[11]);
 
-        theBox.x += dd;
+        rect.x += width;
 
-        a = heheph.s/10;
-        GUI.DrawTexture(theBox, nums[a]);
+        a = points.s/10;
+        GUI.DrawTexture(rect, nums[a]);
 
-        theBox.x += dd;
+        rect.x += width;
 
-        GUI.DrawTexture(theBox, nums[(heheph.s % 10)]);
+        GUI.DrawTexture(rect, nums[(points.s % 10)]);
     }
 
     /// <summary>

@@ -340,8 +340,8 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 info.invert = true;
                 // The corridor flags are overwritten on each pass, so the last unit in the legion
                 // decides them.
-                if (info.corrU) cU2 = true; else cU2 = false;
-                if (info.corrD) cD2 = true; else cD2 = false;
+                cU2 = info.corrU;
+                cD2 = info.corrD;
                 unit.transform.parent = squad.transform;
                 // Player two's formation is mirrored through the origin by negating x and z, so it
                 // faces the other way.
@@ -359,8 +359,8 @@ public class interfacee : UnityEngine.MonoBehaviour {
                 unit = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(data.ejercito1[ind], UnityEngine.Vector3.zero, transform.rotation);
                 general info = unit.GetComponent<general>();
                 info.invert = false;
-                if (info.corrU) cU = true; else cU = false;
-                if (info.corrD) cD = true; else cD = false;
+                cU = info.corrU;
+                cD = info.corrD;
                 unit.transform.parent = squad.transform;
                 unit.transform.localPosition = offset;
             }
