@@ -72,24 +72,24 @@ public class achievements : MonoBehaviour
 			// stats layout: 6 counts multiplayer games. In single mode, even indices 0, 2 and 4
 			// count games played at each single level, and odd indices 1, 3 and 5 count wins.
 			if(statics.mode==0)
-				statics.stats[6]++;
+				statics.stats[(int)STATS.multi_played]++;
 			else if(statics.mode==1)
 			{
 				if(statics.level==statics.singleLevels[0])
-					statics.stats[0]++;
+					statics.stats[(int)STATS.easy_played]++;
 				else if(statics.level==statics.singleLevels[1])
-					statics.stats[2]++;
+					statics.stats[(int)STATS.medium_played]++;
 				else if(statics.level==statics.singleLevels[2])
-					statics.stats[4]++;
+					statics.stats[(int)STATS.hard_played]++;
 				
 				if(statics.j2==statics.win)
 				{
 					if(statics.level==statics.singleLevels[0])
-						statics.stats[1]++;
+						statics.stats[(int)STATS.easy_won]++;
 					else if(statics.level==statics.singleLevels[1])
-						statics.stats[3]++;
+						statics.stats[(int)STATS.medium_won]++;
 					else if(statics.level==statics.singleLevels[2])
-						statics.stats[5]++;
+						statics.stats[(int)STATS.hard_won]++;
 				}
 				
 			}
@@ -108,18 +108,18 @@ public class achievements : MonoBehaviour
 	
 		public virtual void  record()
 		{
-			string temp=statics.ej1.ToString();
+			string army1=statics.ej1.ToString();
 			
 			if(statics.aej1)
-				temp="R";
+				army1="R";
 			
-			string temp2=statics.ej2.ToString();
+			string army2=statics.ej2.ToString();
 			
 			if(statics.aej2)
-				temp2="R";
+				army2="R";
 			
 			// The winner's army comes first; an R means that side was random.
-			string world=statics.win?temp2+"_"+temp:temp+"_"+temp2;
+			string world=statics.win?army2+"_"+army1:army1+"_"+army2;
 			
 			string event_type="bitbattle_multiplayer";
 			
@@ -155,47 +155,47 @@ public class achievements : MonoBehaviour
 			
 			bool[] unlocked=new bool[statics.unlocked.Length];
 			
-			unlocked[0]=true;
+			unlocked[(int)OPTIONS.Police]=true;
 			
-			unlocked[1]=true;
+			unlocked[(int)OPTIONS.Urban]=true;
 			
-			int pt=statics.stats[6];
+			int multiGames=statics.stats[(int)STATS.multi_played];
 			
-			if(pt>=20)
-				unlocked[6]=true;
+			if(multiGames>=20)
+				unlocked[(int)OPTIONS.Future]=true;
 			
-			if(pt>=1)
-				unlocked[3]=true;
+			if(multiGames>=1)
+				unlocked[(int)OPTIONS.Necrolytes]=true;
 			
-			int gt=statics.stats[5];
+			int hardWins=statics.stats[(int)STATS.hard_won];
 			
-			if(gt>=5)
-				unlocked[5]=true;
+			if(hardWins>=5)
+				unlocked[(int)OPTIONS.Ancient]=true;
 			
-			int gs=statics.stats[1];
+			int easyWins=statics.stats[(int)STATS.easy_won];
 			
-			if(gs>=1)
-				unlocked[2]=true;
+			if(easyWins>=1)
+				unlocked[(int)OPTIONS.Medieval]=true;
 			
-			int gg=statics.stats[3];
+			int mediumWins=statics.stats[(int)STATS.medium_won];
 			
-			if(gg>=1)
-				unlocked[2]=true;
+			if(mediumWins>=1)
+				unlocked[(int)OPTIONS.Medieval]=true;
 			
-			if(gs+gg+gt>=10)
-				unlocked[8]=true;
+			if(easyWins+mediumWins+hardWins>=10)
+				unlocked[(int)OPTIONS.Gangsters]=true;
 			
 			int rank=statics.getRank(statics.survivalRecord);
 			
 			if(rank>=2)
-				unlocked[7]=true;
+				unlocked[(int)OPTIONS.Mercenaries]=true;
 			
 			if(rank>=1)
-				unlocked[4]=true;
+				unlocked[(int)OPTIONS.Orient]=true;
 			
 			// The last unlock requires every skull to have been collected.
 			if(statics.skullCount()>=statics.skulls.Length)
-				unlocked[9]=true;
+				unlocked[(int)OPTIONS.Pirates]=true;
 			
 			return unlocked;
 		}

@@ -183,9 +183,9 @@ public class statics : MonoBehaviour {
 	}
 
 	public static int skullCount(){
-		int p = 0;
-		for(int i = 0; i < skulls.Length; i++)if(skulls[i])p++;
-		return p;
+		int count = 0;
+		for(int i = 0; i < skulls.Length; i++)if(skulls[i])count++;
+		return count;
 	}
 
 	public static void loadData(){ // preffs
@@ -197,13 +197,12 @@ public class statics : MonoBehaviour {
 			}
 		// timesPlayed is the marker of existing save data; each load bumps it by one.
 		if(PlayerPrefs.HasKey("timesPlayed")){
-			int ti =  PlayerPrefs.GetInt("timesPlayed");
-			PlayerPrefs.SetInt("timesPlayed",ti+1);
+			PlayerPrefs.SetInt("timesPlayed",PlayerPrefs.GetInt("timesPlayed")+1);
 			for(int i = 0; i < maxej; i++){
 				survivalR[i] = PlayerPrefs.GetInt("survival"+i,0);
 			}
-			unlocked[0] = true;
-			unlocked[1] = true;
+			unlocked[(int)OPTIONS.Police] = true;
+			unlocked[(int)OPTIONS.Urban] = true;
 			survivalRd = PlayerPrefs.GetInt("survivalRd",0);
 			continueSurvival = PlayerPrefs.GetInt("continueSurvival",0)!=0;
 			continueSurvivalLevel = PlayerPrefs.GetInt("continueSurvivalLevel",1);
@@ -282,10 +281,8 @@ public class statics : MonoBehaviour {
 	}
 	
 	public static int getRank(int ej){
-		var r =0;
 		// ej equal to maxej or -1 selects the random-team score instead of a per-team score.
-		r = getRankPoints(ej!=maxej && ej != -1?survivalR[ej]:survivalRd);
-		return r;
+		return getRankPoints(ej!=maxej && ej != -1?survivalR[ej]:survivalRd);
 	}
 	
 	/// <summary>
@@ -443,34 +440,34 @@ public static bool startUpOnlineAchievements(){
 	public static void recheckAllOnlineAchievements(){
 		bool exe = false;
 		exe = true;
-		float temp;
-		float temp2;
+		float best;
+		float count;
 		
 		int record = refreshRecords();
 		// Progress is a percentage: a record of 2 reports 66.7 here, while an unlocked achievement
 		// reports 100.
-		temp = record*1.0f;
+		best = record*1.0f;
 		bool[] unlocks = achievements.calcUnlocked();
 		
-		if(unlocks[2])Social.ReportProgress(!exe?"medieval_unlock":"MEDIEVAL_ACHIEVEMENT_ID", 100, success=>{});
-		if(unlocks[3])Social.ReportProgress(!exe?"necro_unlock":"NECRO_ACHIEVEMENT_ID", 100, success=>{});
-		if(unlocks[4]){Social.ReportProgress(!exe?"edo_unlock":"EDO_ACHIEVEMENT_ID", 100, success=>{});}
-		else Social.ReportProgress(!exe?"edo_unlock":"EDO_ACHIEVEMENT_ID",temp*100/3.0f, success=>{});
-		if(unlocks[5]){ Social.ReportProgress(!exe?"greco_unlock":"GRECO_ACHIEVEMENT_ID", 100, success=>{});}
-		else {temp2 = stats[5]*1.0f;Social.ReportProgress(!exe?"greco_unlock":"GRECO_ACHIEVEMENT_ID", temp2*100/5.0f, success=>{});}
-		if(unlocks[6]){ Social.ReportProgress(!exe?"future_unlock":"FUTURE_ACHIEVEMENT_ID",100, success=>{});}
-		else {temp2 = stats[6]*1.0f;Social.ReportProgress(!exe?"future_unlock":"FUTURE_ACHIEVEMENT_ID",temp2*100/20.0f, success=>{});}
-		if(unlocks[7]){ Social.ReportProgress(!exe?"mercs_unlock":"MERCS_ACHIEVEMENT_ID", 100, success=>{});}
-		else Social.ReportProgress(!exe?"mercs_unlock":"MERCS_ACHIEVEMENT_ID",temp*100/10.0f, success=>{});
-		if(unlocks[8]){ Social.ReportProgress(!exe?"gang_unlock":"GANG_ACHIEVEMENT_ID", 100, success=>{});}
+		if(unlocks[(int)OPTIONS.Medieval])Social.ReportProgress(!exe?"medieval_unlock":"MEDIEVAL_ACHIEVEMENT_ID", 100, success=>{});
+		if(unlocks[(int)OPTIONS.Necrolytes])Social.ReportProgress(!exe?"necro_unlock":"NECRO_ACHIEVEMENT_ID", 100, success=>{});
+		if(unlocks[(int)OPTIONS.Orient]){Social.ReportProgress(!exe?"edo_unlock":"EDO_ACHIEVEMENT_ID", 100, success=>{});}
+		else Social.ReportProgress(!exe?"edo_unlock":"EDO_ACHIEVEMENT_ID",best*100/3.0f, success=>{});
+		if(unlocks[(int)OPTIONS.Ancient]){ Social.ReportProgress(!exe?"greco_unlock":"GRECO_ACHIEVEMENT_ID", 100, success=>{});}
+		else {count = stats[(int)STATS.hard_won]*1.0f;Social.ReportProgress(!exe?"greco_unlock":"GRECO_ACHIEVEMENT_ID", count*100/5.0f, success=>{});}
+		if(unlocks[(int)OPTIONS.Future]){ Social.ReportProgress(!exe?"future_unlock":"FUTURE_ACHIEVEMENT_ID",100, success=>{});}
+		else {count = stats[(int)STATS.multi_played]*1.0f;Social.ReportProgress(!exe?"future_unlock":"FUTURE_ACHIEVEMENT_ID",count*100/20.0f, success=>{});}
+		if(unlocks[(int)OPTIONS.Mercenaries]){ Social.ReportProgress(!exe?"mercs_unlock":"MERCS_ACHIEVEMENT_ID", 100, success=>{});}
+		else Social.ReportProgress(!exe?"mercs_unlock":"MERCS_ACHIEVEMENT_ID",best*100/10.0f, success=>{});
+		if(unlocks[(int)OPTIONS.Gangsters]){ Social.ReportProgress(!exe?"gang_unlock":"GANG_ACHIEVEMENT_ID", 100, success=>{});}
 		else{
 		// Sum of three stat counters against a target of 10, as also shown in achProgressString.
-		int q0 = stats[5]+stats[3]+stats[1];
-		temp2 = q0*1.0f;
-		Social.ReportProgress(!exe?"gang_unlock":"GANG_ACHIEVEMENT_ID",temp2*100/10.0f, success=>{});
+		int wins = stats[(int)STATS.hard_won]+stats[(int)STATS.medium_won]+stats[(int)STATS.easy_won];
+		count = wins*1.0f;
+		Social.ReportProgress(!exe?"gang_unlock":"GANG_ACHIEVEMENT_ID",count*100/10.0f, success=>{});
 		}
-		if(unlocks[9]){ Social.ReportProgress(!exe?"pirate_unlock":"PIRATE_ACHIEVEMENT_ID", 100, success=>{});}
-		else {temp2 = skullCount()*1.0f;Social.ReportProgress(!exe?"pirate_unlock":"PIRATE_ACHIEVEMENT_ID", temp2*100/10.0f, success=>{});}
+		if(unlocks[(int)OPTIONS.Pirates]){ Social.ReportProgress(!exe?"pirate_unlock":"PIRATE_ACHIEVEMENT_ID", 100, success=>{});}
+		else {count = skullCount()*1.0f;Social.ReportProgress(!exe?"pirate_unlock":"PIRATE_ACHIEVEMENT_ID", count*100/10.0f, success=>{});}
 		
 		Social.ReportScore(record,!exe?"survival_general":"SURVIVAL_LEADERBOARD_ID", success => {});
 	}
@@ -479,21 +476,21 @@ public static bool startUpOnlineAchievements(){
 	/// Text shown for achievement id; ids outside 0..9 return an empty string.
 	/// </summary>
 	public static string achProgressString(int id){
-		string r = string.Empty;
-		int pass = refreshRecords();
+		string progress = string.Empty;
+		int record = refreshRecords();
 		switch (id){
-			case 0:r="0/0";break;
-			case 1:r="0/0";break;
-			case 2:r="0/1";break;
-			case 3:r="0/1";break;
-			case 4:r = pass + "/3";break; // for that pass var refreshRecords is not doing unnecessary checks twice
-			case 5:r = stats[5] +"/5";break;
-			case 6:r = stats[6] +"/20";break;
-			case 7:r = pass+"/10";break;
-			case 8:r = (stats[5]+stats[3]+stats[1]) +"/10";break;
-			case 9:r = (skullCount())+"/10";break;
+			case 0:progress="0/0";break;
+			case 1:progress="0/0";break;
+			case 2:progress="0/1";break;
+			case 3:progress="0/1";break;
+			case 4:progress = record + "/3";break; // for that record var refreshRecords is not doing unnecessary checks twice
+			case 5:progress = stats[(int)STATS.hard_won] +"/5";break;
+			case 6:progress = stats[(int)STATS.multi_played] +"/20";break;
+			case 7:progress = record+"/10";break;
+			case 8:progress = (stats[(int)STATS.hard_won]+stats[(int)STATS.medium_won]+stats[(int)STATS.easy_won]) +"/10";break;
+			case 9:progress = (skullCount())+"/10";break;
 		}
-		return r;
+		return progress;
 	}
 	
 }
