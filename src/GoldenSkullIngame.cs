@@ -105,18 +105,17 @@ public class GoldenSkullIngame : MonoBehaviour
             // point; y is flipped because mouse coordinates start at the bottom of the screen
             // while GUI coordinates start at the top.
             Rect position = new Rect(centerPosition.x - Screen.height * fxRelSize / 2f, Screen.height - centerPosition.y - Screen.height * fxRelSize / 2f, fxRelSize * Screen.height, fxRelSize * Screen.height);
-            Texture2D[] array = tex;
-            int num;
+            int frame;
             if (animState)
             {
-                num = 0;
+                frame = 0;
             }
             else
             {
-                num = 1;
+                frame = 1;
             }
             // tex must hold at least two frames.
-            GUI.DrawTexture(position, array[num]);
+            GUI.DrawTexture(position, tex[frame]);
         }
     }
 

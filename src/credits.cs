@@ -62,9 +62,9 @@ public class credits : MonoBehaviour {
 	/// </summary>
 	private float goM=-1;
 	/// <summary>
-	/// The temp.
+	/// The countdown.
 	/// </summary>
-	private float temp;
+	private float countdown;
 	/// <summary>
 	/// Use this for initialization
 	/// </summary>
@@ -72,7 +72,7 @@ public class credits : MonoBehaviour {
 		webRect= new Rect(Screen.width-Screen.width/6-Screen.width/10,(Screen.height)/16,(Screen.width)/6,(Screen.height)/8);
 
 		tex = new Texture2D(1, 1);
-		temp=ratio;
+		countdown=ratio;
 		tex.SetPixel(0, 0, Color.black);
 		tex.Apply();
 	}
@@ -103,12 +103,12 @@ public class credits : MonoBehaviour {
 	/// Update this instance.
 	/// </summary>
 	public void Update () {
-		// temp flips current every ratio seconds; with the default 0.75 that is one toggle every
+		// countdown flips current every ratio seconds; with the default 0.75 that is one toggle every
 		// 0.75 s.
-		temp-=Time.deltaTime;
-		if (temp <= 0) {
+		countdown-=Time.deltaTime;
+		if (countdown <= 0) {
 			current=!current;
-			temp=ratio;
+			countdown=ratio;
 		}
 		// Checking goM>0 rather than >=0 stops the load from firing again once goM has been
 		// clamped to 0.
@@ -137,13 +137,13 @@ public class credits : MonoBehaviour {
 	/// Checks whether a click lies outside the web rect.
 	/// </summary>
 	/// <returns>True if the click is outside the web rect.</returns>
-	/// <param name="c">Click position in screen coordinates.</param>
-	public bool  checkClick (Vector2 c) {
+	/// <param name="click">Click position in screen coordinates.</param>
+	public bool  checkClick (Vector2 click) {
 		Rect aux= new Rect();
 		aux=webRect;
 		// GUI rects measure y from the top, while the click position is taken from the bottom, so
 		// the rect is flipped before Contains.
 		aux.y=Screen.height-webRect.y-webRect.height;
-		return !aux.Contains(c);
+		return !aux.Contains(click);
 	}
 }

@@ -18,7 +18,7 @@ public class flicker_screens : MonoBehaviour
 
     private int screens;
 
-    private Texture2D text;
+    private Texture2D canvas;
 
     private float[] temps;
 
@@ -44,18 +44,16 @@ public class flicker_screens : MonoBehaviour
         }
         tex = (Texture2D)renderer.material.mainTexture;
         // Blank copy of the texture: every pixel becomes transparent, so all screens start off.
-        text = new Texture2D(tex.width, tex.height, TextureFormat.ARGB32, false, false);
-        text.filterMode = FilterMode.Point;
-        Color[] pixels = text.GetPixels(0);
-        Color[] array = pixels;
+        canvas = new Texture2D(tex.width, tex.height, TextureFormat.ARGB32, false, false);
+        canvas.filterMode = FilterMode.Point;
+        Color[] pixels = canvas.GetPixels(0);
         int i = 0;
-        Color[] array2 = array;
-        for (int length = array2.Length; i < length; i++)
+        for (int length = pixels.Length; i < length; i++)
         {
-            array2[i].a = 0;
+            pixels[i].a = 0;
         }
-        text.SetPixels(pixels, 0);
-        text.Apply();
+        canvas.SetPixels(pixels, 0);
+        canvas.Apply();
         // The texture must contain no more than screens (15) rectangles, otherwise process_rect
         // writes past the end of the array.
         rects = new Rect[screens];
@@ -63,27 +61,27 @@ public class flicker_screens : MonoBehaviour
         states = new bool[screens];
         flickering = new bool[screens];
         int j = 0;
-        bool[] array3 = flickering;
-        for (int length2 = array3.Length; j < length2; j++)
+        bool[] flags = flickering;
+        for (int length = flags.Length; j < length; j++)
         {
-            array3[j] = false;
+            flags[j] = false;
         }
         // Column-major scan: the first opaque pixel found that lies in no known rectangle is taken
         // as that rectangle's bottom-left corner.
-        for (int k = 0; k < tex.width; k++)
+        for (int x = 0; x < tex.width; x++)
         {
-            for (int l = 0; l < tex.height; l++)
+            for (int y = 0; y < tex.height; y++)
             {
-                if (tex.GetPixel(k, l).a != 0 && !rects_contain(new Vector2(k, l)))
+                if (tex.GetPixel(x, y).a != 0 && !rects_contain(new Vector2(x, y)))
                 {
                     // Only the colour of the last rectangle found is kept, and it is used when
                     // drawing every screen.
-                    colob = tex.GetPixel(k, l);
-                    process_rect(k, l);
+                    colob = tex.GetPixel(x, y);
+                    process_rect(x, y);
                 }
             }
         }
-        renderer.material.mainTexture = text;
+        renderer.material.mainTexture = canvas;
     }
 
     /// <summary>
@@ -93,23 +91,21 @@ public class flicker_screens : MonoBehaviour
     public virtual void process_rect(int x, int y)
     {
         Rect rect = default(Rect);
-        Rect rect2 = default(Rect);
-        rect = rect2;
         rect.xMin = x;
         rect.yMin = y;
-        int num = x;
-        int num2 = y;
-        while (tex.GetPixel(num, y).a != 0)
+        int endX = x;
+        int endY = y;
+        while (tex.GetPixel(endX, y).a != 0)
         {
-            num++;
+            endX++;
         }
         // xMax is exclusive; a 4-pixel run starting at x=2 gives xMax=6.
-        rect.xMax = num;
-        while (tex.GetPixel(x, num2).a != 0)
+        rect.xMax = endX;
+        while (tex.GetPixel(x, endY).a != 0)
         {
-            num2++;
+            endY++;
         }
-        rect.yMax = num2;
+        rect.yMax = endY;
         rects[index] = rect;
         index++;
     }
@@ -118,40 +114,40 @@ public class flicker_screens : MonoBehaviour
     {
         bool result = false;
         int i = 0;
-        Rect[] array = rects;
-        for (int length = array.Length; i < length; i++)
+        Rect[] known = rects;
+        for (int length = known.Length; i < length; i++)
         {
-            bool flag = result;
+            bool inside = result;
             // Once a match is found the remaining rectangles are skipped, and unfilled default
             // rectangles never contain a point.
             if (!result)
             {
-                flag = array[i].Contains(vec);
+                inside = known[i].Contains(vec);
             }
-            result = flag;
+            result = inside;
         }
         return result;
     }
 
-    public virtual void setRect(Rect r, bool b)
+    public virtual void setRect(Rect r, bool lit)
     {
         // Loops up to max-1 because xMax and yMax are exclusive.
-        for (float num = r.xMin; num <= r.xMax - 1; num += 1f)
+        for (float x = r.xMin; x <= r.xMax - 1; x += 1f)
         {
-            for (float num2 = r.yMin; num2 <= r.yMax - 1; num2 += 1f)
+            for (float y = r.yMin; y <= r.yMax - 1; y += 1f)
             {
-                if (b)
+                if (lit)
                 {
-                    text.SetPixel((int)num, (int)num2, colob);
+                    canvas.SetPixel((int)x, (int)y, colob);
                 }
                 else
                 {
-                    text.SetPixel((int)num, (int)num2, new Color(0, 0, 0, 0));
+                    canvas.SetPixel((int)x, (int)y, new Color(0, 0, 0, 0));
                 }
             }
         }
         // Apply uploads the whole texture each time a rectangle changes.
-        text.Apply();
+        canvas.Apply();
     }
 
     public virtual void Update()
@@ -171,30 +167,30 @@ public class flicker_screens : MonoBehaviour
                 {
                     temps[i] = UnityEngine.Random.Range(0f, 0.1f);
                 }
-                float num = UnityEngine.Random.Range(0f, 1f);
-                bool flag = false;
+                float roll = UnityEngine.Random.Range(0f, 1f);
+                bool flick = false;
                 if (flickering[i])
                 {
                     // A flickering screen continues with 75% chance, and an idle screen starts
                     // flickering with 5% chance.
-                    flag = !(num > 0.75f);
+                    flick = !(roll > 0.75f);
                 }
                 else
                 {
-                    flag = !(num > 0.05f);
+                    flick = !(roll > 0.05f);
                 }
-                if (flag && !flickering[i])
+                if (flick && !flickering[i])
                 {
                     setRect(rects[i], true);
                     states[i] = true;
                 }
                 // When flickering stops, the screen settles lit with 5% chance, otherwise dark.
-                if (!flag)
+                if (!flick)
                 {
-                    num = UnityEngine.Random.Range(0f, 1f);
-                    bool flag2 = !(num > 0.05f);
-                    setRect(rects[i], flag2);
-                    states[i] = flag2;
+                    roll = UnityEngine.Random.Range(0f, 1f);
+                    bool lit = !(roll > 0.05f);
+                    setRect(rects[i], lit);
+                    states[i] = lit;
                     flickering[i] = false;
                     continue;
                 }

@@ -24,7 +24,7 @@ public class gameOver : MonoBehaviour
 			
         // A loss shows player one's army icon with its button on the right. A win shows player
         // two's army icon with its button on the left. Both buttons return to the menu.
-        if(statics.win==false)
+        if(!statics.win)
         {
             GUI.DrawTexture(new Rect(0-Screen.width/4,Screen.height/7,Screen.width/1.5f,Screen.width/1.5f),icons1[statics.ej1],ScaleMode.ScaleToFit);
             GUI.DrawTexture(new Rect(Screen.width*0.05f,Screen.height*1/16,Screen.width*0.9f,Screen.height/2),tex,ScaleMode.ScaleToFit);

@@ -125,17 +125,17 @@ public class gameStatics : MonoBehaviour {
 			break;
 		}
 	}
-	public virtual void bod(GameObject obj){
-		bodies.Add(obj);
+	public virtual void bod(GameObject body){
+		bodies.Add(body);
 	}
 	/// <summary>
 	/// Removes only the first match. The break ends the foreach right after RemoveAt, so the
 	/// enumeration never continues over the changed list.
 	/// </summary>
-	public virtual void dob(GameObject obj){
+	public virtual void dob(GameObject body){
 		int i=0;
-		foreach (var a in bodies) {
-			if(a==obj){
+		foreach (var entry in bodies) {
+			if(entry==body){
 				bodies.RemoveAt(i);
 				break;
 			}

@@ -139,13 +139,13 @@ public class marker : MonoBehaviour {
 			yield return new WaitForSeconds(1);
 		}
 	}
-	public virtual void one(bool t) {
+	public virtual void one(bool side2) {
 		if(gameover)
 			return;
 		if(!gameover){
-			// t true scores for side 2. The handicap is added and truncated to int, so a
+			// side2 true scores for side 2. The handicap is added and truncated to int, so a
 			// fractional handicap below 1 adds nothing.
-			if(t){
+			if(side2){
 				rp2=(int)(rp2+statics.handicap2);
 				p2=(int)Mathf.Floor(rp2);
 			}
@@ -156,18 +156,18 @@ public class marker : MonoBehaviour {
 		}
 		// In sudden death the next point decides the match.
 		if(sudden){
-			statics.win=t;
+			statics.win=side2;
 			doGameOver();
 		}
 		if(!gameover)
 			if(p1>=goal||p2>=goal){
 				if(statics.test){
-					if(t)
+					if(side2)
 						statics.tp2++;
 					else
 						statics.tp1++;
 				}
-				statics.win=t;
+				statics.win=side2;
 				doGameOver();
 			}
 	}
@@ -182,20 +182,20 @@ public class marker : MonoBehaviour {
 			y=Screen.height*6/12;
 			GUI.DrawTexture(new Rect(0,y,Screen.width/2,Screen.height/2/2),level,ScaleMode.ScaleToFit);
 			int digits=0;
-			int num=statics.lastLevel;
-			float s=Screen.height/6f;
-			float s10=s*8/10;
+			int number=statics.lastLevel;
+			float size=Screen.height/6f;
+			float slot=size*8/10;
 			while(true){
 				digits++;
-				num=num/10;
-				if(num<=0)
+				number=number/10;
+				if(number<=0)
 					break;
 			}
 			// The loop above always counts at least one digit; for example, 0 gives 1 and 123
 			// gives 3.
 			if(digits==0)
 				digits=1;
-			num=statics.lastLevel;
+			number=statics.lastLevel;
 			int ej;
 			ej=-1;
 			if(statics.j1){
@@ -217,21 +217,21 @@ public class marker : MonoBehaviour {
 			}
 			if(statics.newRecord)
 				GUI.color=Color.yellow;
-			// Digits are drawn right to left, one s10 width apart, starting one slot left of this
+			// Digits are drawn right to left, one slot width apart, starting one slot left of this
 			// x.
-			float x=Screen.width/2+s10*(digits+1);
+			float x=Screen.width/2+slot*(digits+1);
 			Rect r=new Rect();
 			while(true){
-				x-=s10;
-				r=new Rect(x,y,s10,Screen.height/4);
-				GUI.DrawTexture(r,nums[num%10],ScaleMode.ScaleToFit);
-				num=num/10;
-				if(num<=0)
+				x-=slot;
+				r=new Rect(x,y,slot,Screen.height/4);
+				GUI.DrawTexture(r,nums[number%10],ScaleMode.ScaleToFit);
+				number=number/10;
+				if(number<=0)
 					break;
 			}
 			GUI.color=Color.white;
 			// The rank badge sits half a slot right of where the digits begin.
-			r.x=Screen.width/2+s10*(digits+1.5f);
+			r.x=Screen.width/2+slot*(digits+1.5f);
 			GUI.DrawTexture(r,ranks[statics.getRankPoints(statics.lastLevel)],ScaleMode.ScaleToFit);
 			y=(int)(Screen.height*9.5f/12);
 			Rect rect=new Rect(Screen.width/9,y,Screen.width/3,Screen.height*2.5f/12);

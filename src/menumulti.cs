@@ -56,9 +56,9 @@ public class menumulti : MonoBehaviour {
 		float offY=Screen.height*8.5f/12;
 
 		if(p1) {
-			for(int d=0;d<sizey;d++)
+			for(int y=0;y<sizey;y++)
 				for(int x=0;x<sizex;x++) {
-					pos=new Rect(offsetX+x*sepX+x*dim,offsetY+d*sepY+d*dim,dim,dim);
+					pos=new Rect(offsetX+x*sepX+x*dim,offsetY+y*sepY+y*dim,dim,dim);
 					Rect icopos=pos;
 					// The icon is inset 5% on each side, leaving 90% of the cell.
 					icopos.x+=red*icopos.width;
@@ -96,20 +96,20 @@ public class menumulti : MonoBehaviour {
 			GUI.color=colA;
 			GUI.Button(new Rect(offsetX,offY,dim*2+sepX,Screen.height/7), "",customGuiStyle);
 			GUI.color=Color.white;
-			// r2 is the hold bar mirrored into bottom-origin coordinates for touch tests.
-			Rect r2=new Rect(offsetX,Screen.height-Screen.height/7-offY,dim*2+sepX,Screen.height/7);
+			// holdRect is the hold bar mirrored into bottom-origin coordinates for touch tests.
+			Rect holdRect=new Rect(offsetX,Screen.height-Screen.height/7-offY,dim*2+sepX,Screen.height/7);
 			GUI.DrawTexture( new Rect(offsetX,offY,dim*2+sepX,Screen.height/7),hold, ScaleMode.ScaleToFit);
 			if(statics.touch) {
 				
 				foreach (Touch t in Input.touches) {
-					if(r2.Contains (t.position)) {
+					if(holdRect.Contains (t.position)) {
 						p1Touch=true;
 						GUI.DrawTexture( new Rect(dim*3+sepX*3-Screen.height/7,offY,Screen.height/7,Screen.height/7),ok, ScaleMode.ScaleToFit);
 					}
 				}
 			}
 			else {
-				if(r2.Contains (Input.mousePosition)&& Input.GetMouseButtonUp(0)) gs=true;
+				if(holdRect.Contains (Input.mousePosition)&& Input.GetMouseButtonUp(0)) gs=true;
 			}
 			if(!p1Touch) GUI.DrawTexture( new Rect(dim*3+sepX*3-Screen.height/7,offY,Screen.height/7,Screen.height/7),nok, ScaleMode.ScaleToFit);
 		}
@@ -121,9 +121,9 @@ public class menumulti : MonoBehaviour {
 			// index 0 is the rightmost cell.
 			offsetX2=(int)(Screen.width-(offsetX+sizex*dim+(sizex-1)*sepX));
 			offsetY2=offsetY;
-			for(int d=0;d<sizey;d++)
+			for(int y=0;y<sizey;y++)
 				for(int x=sizex-1;x>=0;x--) {
-					pos=new Rect(offsetX2+x*sepX+x*dim,offsetY2+d*sepY+d*dim,dim,dim);
+					pos=new Rect(offsetX2+x*sepX+x*dim,offsetY2+y*sepY+y*dim,dim,dim);
 					Rect icopos=pos;
 					icopos.x+=red*icopos.width;
 					icopos.y+=red*icopos.height;
@@ -159,12 +159,12 @@ public class menumulti : MonoBehaviour {
 
 			GUI.Button(new Rect(Screen.width-sepX-offsetX-dim*2,offY,dim*2+sepX,Screen.height/7), "",customGuiStyle);
 			GUI.color=Color.white;
-			Rect r2=new Rect(Screen.width-sepX*2-dim*2,Screen.height-Screen.height/7-offY,Screen.width/4,Screen.height/7);				
+			Rect holdRect=new Rect(Screen.width-sepX*2-dim*2,Screen.height-Screen.height/7-offY,Screen.width/4,Screen.height/7);				
 			GUI.DrawTexture( new Rect(Screen.width-sepX-offsetX-dim*2,offY,dim*2+sepX,Screen.height/7),hold, ScaleMode.ScaleToFit);
 			if(statics.touch) {
 				
 				foreach (Touch t in Input.touches) {
-					if(r2.Contains (t.position)) {
+					if(holdRect.Contains (t.position)) {
 						p2Touch=true;
 						GUI.DrawTexture( new Rect(Screen.width-(dim*3+sepX*3),offY,Screen.height/7,Screen.height/7),ok, ScaleMode.ScaleToFit);
 					}
@@ -173,7 +173,7 @@ public class menumulti : MonoBehaviour {
 			else {
 				// With a mouse, releasing the button on either hold bar starts the game on its
 				// own.
-				if(r2.Contains (Input.mousePosition)&& Input.GetMouseButtonUp(0)) gs=true;
+				if(holdRect.Contains (Input.mousePosition)&& Input.GetMouseButtonUp(0)) gs=true;
 			}
 			if(!p2Touch) GUI.DrawTexture( new Rect(Screen.width-(dim*3+sepX*3),offY,Screen.height/7,Screen.height/7),nok, ScaleMode.ScaleToFit);
 		}

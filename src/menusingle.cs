@@ -56,9 +56,9 @@ public class menusingle : MonoBehaviour {
 		Rect pos = new Rect();
 		Rect auxPos = new Rect();
 		if(p1) {			
-			for(int d=0;d<sizey;d++)
+			for(int y=0;y<sizey;y++)
 				for(int x=0;x<sizex;x++) {
-					pos=new Rect(offsetX+x*sepX+x*dim,offsetY+d*sepY+d*dim,dim,dim);
+					pos=new Rect(offsetX+x*sepX+x*dim,offsetY+y*sepY+y*dim,dim,dim);
 					auxPos=pos;
 					// Touch and mouse positions are measured from the bottom of the screen, so the
 					// cell rect is flipped to match them.
@@ -101,9 +101,9 @@ public class menusingle : MonoBehaviour {
 			// index 0 is the rightmost cell.
 			offsetX2=(int)(Screen.width-(offsetX+sizex*dim+(sizex-1)*sepX));
 			offsetY2=offsetY;
-			for(int d=0;d<sizey;d++)
+			for(int y=0;y<sizey;y++)
 				for(int x=sizex-1;x>=0;x--) {
-					pos=new Rect(offsetX2+x*sepX+x*dim,offsetY2+d*sepY+d*dim,dim,dim);
+					pos=new Rect(offsetX2+x*sepX+x*dim,offsetY2+y*sepY+y*dim,dim,dim);
 					Rect icopos=pos;
 					icopos.x+=red*icopos.width;
 					icopos.y+=red*icopos.height;

@@ -46,19 +46,19 @@ public class musicDirector : MonoBehaviour
 		// tracks restart.
 		if (lastLevel != Application.loadedLevelName || (!lastEnabled && statics.music))
 		{
-			string text = Application.loadedLevelName;
-			if ((text == "loading"))
+			string level = Application.loadedLevelName;
+			if ((level == "loading"))
 			{
 				// Returns before lastLevel is updated, so the screen after loading is still
 				// treated as new.
 				return;
 			}
-			if ((text == "menu"))
+			if ((level == "menu"))
 			{
-				string name = lastLevel;
+				string previous = lastLevel;
 				// Coming back from book or teams keeps whatever jukebox or menu music is already
 				// running.
-				if ((name == "book") || (name == "teams"))
+				if ((previous == "book") || (previous == "teams"))
 				{
 					if (!statics.playingJB && !statics.playingCont)
 					{
@@ -66,14 +66,14 @@ public class musicDirector : MonoBehaviour
 						player.repeat(0, 120f);
 					}
 				}
-				else if ((name != "jukebox"))
+				else if ((previous != "jukebox"))
 				{
 					setup(12);
 					player.repeat(0, 120f);
 				}
 				statics.playingCont = true;
 			}
-			else if ((text == "dist"))
+			else if ((level == "dist"))
 			{
 				player.volume(0.6f);
 				player.preWarm = 3f;
@@ -83,12 +83,12 @@ public class musicDirector : MonoBehaviour
 				mix(1, 9);
 				player.repeat(0, 30f);
 			}
-			else if ((text == "credits"))
+			else if ((level == "credits"))
 			{
 				setup(11);
 				player.repeat(0, 30f);
 			}
-			else if ((text == "teams"))
+			else if ((level == "teams"))
 			{
 				player.volume(1f);
 				if (!statics.playingCont)
@@ -101,7 +101,7 @@ public class musicDirector : MonoBehaviour
 					player.play();
 				}
 			}
-			else if ((text == "jukebox"))
+			else if ((level == "jukebox"))
 			{
 				// Read before setting the flag so entering the jukebox only restarts playback if
 				// it wasn't already playing.
@@ -115,13 +115,13 @@ public class musicDirector : MonoBehaviour
 					player.repeat(0, 1f);
 				}
 			}
-			else if ((text == "tutorial"))
+			else if ((level == "tutorial"))
 			{
 				statics.playingJB = false;
 				setup(10);
 				player.repeat(0, 30f);
 			}
-			else if ((text == "book"))
+			else if ((level == "book"))
 			{
 				player.volume(1f);
 				if (!statics.playingJB)
@@ -147,29 +147,29 @@ public class musicDirector : MonoBehaviour
 	/// </summary>
 	public virtual void mix(int min, int max, int[] ex)
 	{
-		System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
-		int num;
-		for (num = min; num <= max; num++)
+		System.Collections.ArrayList pool = new System.Collections.ArrayList();
+		int i;
+		for (i = min; i <= max; i++)
 		{
-			arrayList.Add(num);
+			pool.Add(i);
 		}
-		int[] array = ex;
+		int[] extras = ex;
 		checked
 		{
-			int num2 = array.Length;
-			for (int i = 0; i < num2; i++)
+			int count = extras.Length;
+			for (int j = 0; j < count; j++)
 			{
-				arrayList.Add(array[i]);
+				pool.Add(extras[j]);
 			}
-			player.tracks = new string[arrayList.Count];
-			num = 0;
-			while (arrayList.Count != 0)
+			player.tracks = new string[pool.Count];
+			i = 0;
+			while (pool.Count != 0)
 			{
 				// Random.Range with ints excludes the upper bound, so index stays within the list.
-				int index = UnityEngine.Random.Range(0, arrayList.Count);
-				player.tracks[num] = library[(int)arrayList[index]];
-				arrayList.RemoveAt(index);
-				num++;
+				int index = UnityEngine.Random.Range(0, pool.Count);
+				player.tracks[i] = library[(int)pool[index]];
+				pool.RemoveAt(index);
+				i++;
 			}
 		}
 	}
@@ -186,13 +186,12 @@ public class musicDirector : MonoBehaviour
 	public virtual void setup(int min, int max)
 	{
 		player.tracks = new string[max - min + 1];
-		int num = 0;
+		int i = 0;
 		checked
 		{
-			for (num = 0; num < max - min + 1; num++)
+			for (i = 0; i < max - min + 1; i++)
 			{
-				int num2 = min + num;
-				player.tracks[num] = library[num2];
+				player.tracks[i] = library[min + i];
 			}
 		}
 	}
@@ -200,13 +199,12 @@ public class musicDirector : MonoBehaviour
 	public virtual void setup(int[] ex)
 	{
 		player.tracks = new string[checked(ex.Length)];
-		int num = 0;
+		int i = 0;
 		checked
 		{
-			for (num = 0; num < ex.Length; num++)
+			for (i = 0; i < ex.Length; i++)
 			{
-				int num2 = ex[num];
-				player.tracks[num] = library[num2];
+				player.tracks[i] = library[ex[i]];
 			}
 		}
 	}

@@ -60,38 +60,38 @@ public class progbar : MonoBehaviour
         {
             posf = hitInfo.point.x;
         }
-        int num = 0;
-        Transform[] array = label;
-        for (int length = array.Length; num < length; num++)
+        int i = 0;
+        Transform[] labels = label;
+        for (int length = labels.Length; i < length; i++)
         {
-            Vector3 position = array[num].position;
+            Vector3 position = labels[i].position;
             position.x = posf;
-            array[num].position = position;
+            labels[i].position = position;
         }
         Vector3 localScale = marco.localScale;
         // The frame and the bar are scaled to the absolute span, which works for both directions.
         localScale.x = Mathf.Abs(posf - posi);
         marco.localScale = localScale;
-        Vector3 position3 = marco.position;
-        position3.x = posf;
-        marco.position = position3;
-        Vector3 localScale2 = transform.localScale;
-        localScale2.x = Mathf.Abs(posf - posi);
-        transform.localScale = localScale2;
-        int num2 = 0;
-        Renderer[] array2 = graphic;
-        for (int num3 = array2.Length; num2 < num3; num2++)
+        Vector3 framePosition = marco.position;
+        framePosition.x = posf;
+        marco.position = framePosition;
+        Vector3 barScale = transform.localScale;
+        barScale.x = Mathf.Abs(posf - posi);
+        transform.localScale = barScale;
+        int j = 0;
+        Renderer[] graphics = graphic;
+        for (int length = graphics.Length; j < length; j++)
         {
-            Vector3 position5 = array2[num2].transform.position;
-            position5.x = posf;
-            array2[num2].transform.position = position5;
+            Vector3 position = graphics[j].transform.position;
+            position.x = posf;
+            graphics[j].transform.position = position;
         }
     }
 
-    public virtual void setto(float p, bool blo)
+    public virtual void setto(float p, bool show)
     {
         // At exactly zero progress, the first child of the frame is hidden.
-        if ((double)p == 0.0)
+        if (p == 0.0)
         {
             marco.GetChild(0).renderer.enabled = false;
         }
@@ -100,20 +100,20 @@ public class progbar : MonoBehaviour
             marco.GetChild(0).renderer.enabled = true;
         }
         prog = p;
-        int num = 0;
-        Renderer[] array = graphic;
+        int i = 0;
+        Renderer[] graphics = graphic;
         int length;
-        for (length = array.Length; num < length; num++)
+        for (length = graphics.Length; i < length; i++)
         {
-            array[num].enabled = true;
+            graphics[i].enabled = true;
             // The shader receives the remaining fraction; with p=0.3 it gets 0.7.
-            array[num].material.SetFloat("_Prog", 1 - p);
+            graphics[i].material.SetFloat("_Prog", 1 - p);
         }
-        int num6 = 0;
-        Transform[] array2 = label;
-        for (int length2 = array2.Length; num6 < length2; num6++)
+        int j = 0;
+        Transform[] labels = label;
+        for (int count = labels.Length; j < count; j++)
         {
-            array2[num6].renderer.enabled = blo;
+            labels[j].renderer.enabled = show;
         }
     }
 
@@ -125,9 +125,9 @@ public class progbar : MonoBehaviour
         Vector3 position = transform.position;
         position.z = coord;
         transform.position = position;
-        Vector3 position2 = marco.position;
-        position2.z = coord;
-        marco.position = position2;
+        Vector3 framePosition = marco.position;
+        framePosition.z = coord;
+        marco.position = framePosition;
     }
 
     public virtual void Main()

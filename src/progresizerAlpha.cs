@@ -23,25 +23,25 @@ public class progresizerAlpha : MonoBehaviour
 			go = false;
 			res = new Texture2D(tex.width, tex.height, TextureFormat.ARGB32, false, false);
 			Color[] pixels = tex.GetPixels();
-			// Alpha falls by num per column from 255; for a width of 64, num is 4. Integer
-			// division makes num 0 for widths over 256, leaving alpha near full.
-			int num = 256 / tex.width;
-			int num2 = 255;
-			int num3 = 0;
+			// Alpha falls by step per column from 255; for a width of 64, step is 4. Integer
+			// division makes step 0 for widths over 256, leaving alpha near full.
+			int step = 256 / tex.width;
+			int alpha = 255;
+			int x = 0;
 			checked
 			{
-				while (num3 < tex.width)
+				while (x < tex.width)
 				{
-					int num4 = 0;
-					while (num4 < tex.height)
+					int y = 0;
+					while (y < tex.height)
 					{
 						// Each pixel gets jitter of plus or minus 1.5 steps, clamped to 0..255.
-						float num5 = UnityEngine.Random.Range(Mathf.Clamp((float)num2 - 1.5f * (float)num, 0f, 255f), Mathf.Clamp((float)num2 + 1.5f * (float)num, 0f, 255f));
-						pixels[num3 + num4 * tex.width].a = num5 / 255f;
-						num4++;
+						float value = UnityEngine.Random.Range(Mathf.Clamp(alpha - 1.5f * step, 0f, 255f), Mathf.Clamp(alpha + 1.5f * step, 0f, 255f));
+						pixels[x + y * tex.width].a = value / 255f;
+						y++;
 					}
-					num2 -= num;
-					num3++;
+					alpha -= step;
+					x++;
 				}
 				res.SetPixels(pixels);
 				res.Apply();
