@@ -22,7 +22,7 @@ public class alternator : MonoBehaviour
 
     private int index;
 
-    private float temp;
+    private float timer;
 
     public alternator()
     {
@@ -31,11 +31,11 @@ public class alternator : MonoBehaviour
 
     public virtual void Update()
     {
-        temp -= Time.deltaTime;
-        if (!(temp > 0))
+        timer -= Time.deltaTime;
+        if (!(timer > 0))
         {
-            temp = ratio;
-            if ((bool)rend)
+            timer = ratio;
+            if (rend)
             {
                 // texInv is indexed with the same counter as tex, so it must be at least as long
                 // as tex.

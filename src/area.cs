@@ -25,7 +25,7 @@ public class area : MonoBehaviour{
 	private string team = "0"; // team: 0 or 1
 	
 	private float postlife;
-	private float temp;
+	private float timer;
 
 	public void Start(){
 		if(GetComponent(typeof(AudioSource)))(GetComponent(typeof(AudioSource)) as AudioSource).enabled = statics.sound;
@@ -51,32 +51,32 @@ public class area : MonoBehaviour{
 			if(life <= 0)Destroy(gameObject);
 			if(life <=stopParticles)foreach(ParticleSystem e in particles)e.enableEmission =  false;
 		}
-		GameObject player0=null;
+		GameObject player=null;
 		GameObject body=null;
-		temp-=Time.deltaTime;
-		if(temp<=0){
+		timer-=Time.deltaTime;
+		if(timer<=0){
 			//Look for affected
 			ArrayList players = new ArrayList();
 			// Which side's list is hit depends on this area's team and the allies and enemies
 			// flags.
 			if((team=="0"&&allies)||(team=="1"&&enemies))players.AddRange(data.players0);
 			if((team=="1"&&allies)||(team=="0"&&enemies))players.AddRange(data.players1);
-			foreach(object i in players){
-				player0 = (i as GameObject);
-				if(player0 && !(Vector3.Distance(player0.transform.position,transform.position)>=radius)){
+			foreach(object p in players){
+				player = (p as GameObject);
+				if(player && !(Vector3.Distance(player.transform.position,transform.position)>=radius)){
 					// Objects on layer 11 are skipped.
-					if(player0.layer != 11){
-						appl(type,player0);
+					if(player.layer != 11){
+						appl(type,player);
 					}
 				}
 			}
-			if(bodies)foreach(object i2 in data.bodies){
-				body = (i2 as GameObject);							
+			if(bodies)foreach(object b in data.bodies){
+				body = (b as GameObject);							
 					if(body && !(Vector3.Distance(body.transform.position,transform.position)>=radius)){
 							appl(type,body);
 					}
 			}
-			temp = ratio;
+			timer = ratio;
 		}
 	}
 	
@@ -86,9 +86,9 @@ public class area : MonoBehaviour{
 		team = t;
 	}
 	
-	public void appl(int i, GameObject o){ // apply function, is the action that the area will call
+	public void appl(int kind, GameObject o){ // apply function, is the action that the area will call
 		if(o){
-			switch(i){
+			switch(kind){
 				case 0: //freeze
 				o.SendMessage("retaliateFreeze",1f);
 				break; // defense lahmf

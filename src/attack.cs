@@ -21,7 +21,7 @@ public class attack : MonoBehaviour {
 	
 	public bool onlyEngaged; // for defenses
 
-	private float temp;
+	private float timer;
 	
 	public float anim_t = -1; // animation time of atacking
 	
@@ -30,26 +30,26 @@ public class attack : MonoBehaviour {
 	public Texture2D anim_pre;
 	public float anim_pre_t;
 	
-	private bool med;
+	private bool preShown;
 	
 	public void Awake(){
 		graphic.renderer.material.SetTexture("_MainTex", tex[0]);
 		
 		// A random first delay spreads out units of one type so they don't strike on the same
 		// frame.
-		if(randomStart)temp = Random.Range(0, ratio);
-		else temp=ratio;
+		if(randomStart)timer = Random.Range(0, ratio);
+		else timer=ratio;
 	}
 	
 	public bool randomStart=true; // does not attack at same time
 
 	public void Update(){
 		
-		// The pre-attack texture is shown once when the countdown drops to anim_pre_t; med stops
+		// The pre-attack texture is shown once when the countdown drops to anim_pre_t; preShown stops
 		// it being set again each frame.
-		if(anim_pre && temp <= anim_pre_t && !med){ // pre explosion graph
+		if(anim_pre && timer <= anim_pre_t && !preShown){ // pre explosion graph
 			graphic.renderer.material.SetTexture("_MainTex", anim_pre);
-			med = true;
+			preShown = true;
 		}
 
 		if(animTemp > 0){ // pre graph
@@ -57,17 +57,17 @@ public class attack : MonoBehaviour {
 			if(animTemp <= 0){
 				graphic.renderer.material.SetTexture("_MainTex", tex[0]);
 				animTemp=0;
-				med = false;
+				preShown = false;
 			}
 		}
 		
-		temp-=Time.deltaTime;
-		if(temp <= 0){
-			temp=0;
+		timer-=Time.deltaTime;
+		if(timer <= 0){
+			timer=0;
 			// Defenses with onlyEngaged wait at zero until the weapon has targets, then fire at
 			// once.
 			if(!onlyEngaged || (attCol.GetComponent(typeof(weapon)) as weapon).cols.length>0){ // for defenses
-				temp=ratio;
+				timer=ratio;
 				gameObject.BroadcastMessage("attacked",null,SendMessageOptions.DontRequireReceiver);
 				(attCol.GetComponent(typeof(weapon)) as weapon).attack(damage,retaliate);
 				if(audio)audio.Play();

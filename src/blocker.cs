@@ -53,7 +53,7 @@ public class blocker  : MonoBehaviour
 	    			// An ally pushes its current speed to the parent through adapt; enemies are
 	    			// only held back.
 	    			if (other.gameObject.tag == "0") {
-						(transform.parent as Transform).SendMessage("adapt", ((other as Collider).GetComponent(typeof(movement)) as movement).actualSpeed);
+						transform.parent.SendMessage("adapt", (other.GetComponent(typeof(movement)) as movement).actualSpeed);
 	    			}
 		    		coll = other.gameObject;
 		    		block = true;
@@ -64,7 +64,7 @@ public class blocker  : MonoBehaviour
    				if ((other.gameObject.tag == "0" && blockene) || (other.gameObject.tag == "1" && blockali))
 	    		{
 	    			if (other.gameObject.tag == "1") {
-	    				(transform.parent as Transform).SendMessage("adapt", ((other as Collider).GetComponent(typeof(movement)) as movement).actualSpeed);
+	    				transform.parent.SendMessage("adapt", (other.GetComponent(typeof(movement)) as movement).actualSpeed);
 	    			}
 		    		coll = other.gameObject;
 		    		block = true;

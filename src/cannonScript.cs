@@ -10,10 +10,10 @@ public class cannonScript : MonoBehaviour
 		{
 			// The smoke prefab is picked by side, so the exhaust faces away from the direction the
 			// unit is firing.
-			GameObject temp=(GameObject)Instantiate(((general)GetComponent(typeof(general))).invert?smokeBackwardPart:smokeForwardPart, transform.Find("spawner").position,Quaternion.identity);
+			GameObject smoke=(GameObject)Instantiate(((general)GetComponent(typeof(general))).invert?smokeBackwardPart:smokeForwardPart, transform.Find("spawner").position,Quaternion.identity);
 			
 			// Parenting the smoke to the cannon makes it follow the unit and be destroyed with it.
-			temp.transform.parent=transform;
+			smoke.transform.parent=transform;
 			
 			
 			((movement) GetComponent(typeof(movement))).retaliate(10f);

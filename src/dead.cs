@@ -25,7 +25,7 @@ public class dead : MonoBehaviour
 	float osc = 2;
 	float tim;
 	float time = 0.00001f;
-	float time2;
+	float age;
 
     /// <summary>
     /// Random depth offset between minRange and maxRange keeps corpses from sharing one z and
@@ -76,17 +76,17 @@ public class dead : MonoBehaviour
     			Destroy(ghost.gameObject);
     		}
     	}
-    	time2 += Time.deltaTime;
+    	age += Time.deltaTime;
     	// A corpse that started rising is never removed by the timeout; makeZombie removes it
     	// instead.
-    	if (!rev && time2 >= statics.corpseTime) {
+    	if (!rev && age >= statics.corpseTime) {
     		(GameObject.Find("scripts").GetComponent(typeof(gameStatics)) as gameStatics).dob(this.gameObject);
     		Destroy(this.gameObject);
     	}
     	// The rising ghost sinks 1.5 units per second for revTime seconds, 1.5 units in all with
     	// the default of 1, before the unit spawns.
     	if (rev) {
-    		(revghost.transform.GetChild(0) as Transform).renderer.enabled = true;
+    		revghost.transform.GetChild(0).renderer.enabled = true;
     		revTime -= Time.deltaTime;
 	    	var a = revghost.transform.position.y - 1.5f*Time.deltaTime;
 			var b = revghost.transform.position;

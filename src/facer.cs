@@ -23,10 +23,10 @@ public class facer : MonoBehaviour
         transform.rotation = rotation;
         if (rev)
         {
-            Quaternion rotation2 = transform.rotation;
+            Quaternion mirrored = transform.rotation;
             // This negates the raw quaternion component, not an Euler angle.
-            rotation2.x = transform.rotation.x * -1;
-            transform.rotation = rotation2;
+            mirrored.x = transform.rotation.x * -1;
+            transform.rotation = mirrored;
         }
     }
 

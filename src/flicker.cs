@@ -11,7 +11,7 @@ public class flicker : MonoBehaviour
 {
     public Texture2D tex;
 
-    private float temp;
+    private float timer;
 
     public flicker()
     {
@@ -24,12 +24,12 @@ public class flicker : MonoBehaviour
 
     public virtual void Update()
     {
-        temp -= Time.deltaTime;
-        if (!(temp > 0))
+        timer -= Time.deltaTime;
+        if (!(timer > 0))
         {
             renderer.enabled = !renderer.enabled;
             // The float overload of Range includes both ends.
-            temp = UnityEngine.Random.Range(0.01f, 0.5f);
+            timer = UnityEngine.Random.Range(0.01f, 0.5f);
         }
     }
 

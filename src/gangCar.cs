@@ -40,11 +40,11 @@ public class gangCar : MonoBehaviour {
 		(body.GetComponent(typeof(dead)) as dead).gTex = texGhost;
 		(body.GetComponent(typeof(dead)) as dead).inv = mov.invert;
 		(GetComponent(typeof(shooter)) as shooter).enabled = false;
-		piernas pp = transform.Find("graph").Find("graphic2").GetComponent(typeof(piernas)) as piernas;
-		pp.tex[0] = tex[0];
-		pp.tex[1] = tex[1];
+		piernas legs = transform.Find("graph").Find("graphic2").GetComponent(typeof(piernas)) as piernas;
+		legs.tex[0] = tex[0];
+		legs.tex[1] = tex[1];
 		// Slot 2 reuses tex[0]; only two damaged textures are supplied.
-		pp.tex[2] = tex[0];
+		legs.tex[2] = tex[0];
 		transform.Find("graph").Find("graphic2").renderer.material.mainTexture = tex[0];
 		transform.Find("graph").Find("graphic1").renderer.material.mainTexture = alpha;
 	}

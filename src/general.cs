@@ -85,16 +85,16 @@ public class general  : MonoBehaviour
     	collider.enabled = true;
     	collider.isTrigger = false;
 		if (invert) {
-			var v = Mathf.Abs(transform.localScale.x)*-1;
-			var test = transform.localScale;
-			test.x = v;
-			transform.localScale = test;
+			var x = Mathf.Abs(transform.localScale.x)*-1;
+			var scale = transform.localScale;
+			scale.x = x;
+			transform.localScale = scale;
 		}
     	else {
-			var v = Mathf.Abs(transform.localScale.x);
-			var test = transform.localScale;
-			test.x = v;
-			transform.localScale = test;
+			var x = Mathf.Abs(transform.localScale.x);
+			var scale = transform.localScale;
+			scale.x = x;
+			transform.localScale = scale;
     	}
 
 		// The broadcast value holds both lane and team: lane 0 on team 1 sends -1, lane 2 on team
@@ -105,10 +105,10 @@ public class general  : MonoBehaviour
     {
     	// Reflects the position about the collider centre, so a scale flip keeps the body over the
     	// same spot.
-    	var v = transform.position.x + (transform.position.x - collider.bounds.center.x) * 2;
-		var val = transform.position;
-		val.x = v;
-		transform.position = val;
+    	var x = transform.position.x + (transform.position.x - collider.bounds.center.x) * 2;
+		var pos = transform.position;
+		pos.x = x;
+		transform.position = pos;
     }
     /// <summary>
     /// defunt runs while invert still names the old team, so the unit leaves the old team's list
@@ -133,7 +133,7 @@ public class general  : MonoBehaviour
     /// </summary>
     public void activateMSG(int i)
     {
-       invert = i < 0 ? true : false;
+       invert = i < 0;
        activate(0, Mathf.Abs(i)-1);
        Debug.Log("MAFF "+(Mathf.Abs(i)-1));
     }
@@ -156,10 +156,10 @@ public class general  : MonoBehaviour
     		(GameObject.Find("scripts").GetComponent(typeof(interfacee)) as interfacee).defunt(index, invert);
     	// After RemoveAt the next element moves into slot i and is skipped, which matters only if
     	// the unit was listed twice.
-    	var t = invert ? data.players1 : data.players0;
-    	for (var i = 0; i < t.length; i++)
-    		if (t[i] == this.gameObject)
-    			t.RemoveAt(i);
+    	var players = invert ? data.players1 : data.players0;
+    	for (var i = 0; i < players.length; i++)
+    		if (players[i] == this.gameObject)
+    			players.RemoveAt(i);
     }
 
     public void vanish() {

@@ -15,16 +15,16 @@ public class grenade  : MonoBehaviour
     public	bool hitEnnemy;
     public	bool hitAlly;
     public	Renderer graphic;
-    float temp;
+    float timer;
     public	float t = 3;
 
     /// <summary>
     /// The tag ends up as the team plus g, such as 0g, while team keeps the plain team tag for the
     /// damage area.
     /// </summary>
-    public void seT(bool i, string t)
+    public void seT(bool inv, string t)
     {
-    	invert = i;
+    	invert = inv;
     	gameObject.tag = t;
     	gameObject.tag = t + "g";
     	team = t;
@@ -35,22 +35,22 @@ public class grenade  : MonoBehaviour
     		(GetComponent(typeof(AudioSource)) as AudioSource).enabled = statics.sound;
 		// A random spin is picked and negated for team 1, whose scale is also flipped so the throw
 		// goes the other way.
-		var v = (Random.Range(minRot,maxRot))*-1.0f;
+		var spin = (Random.Range(minRot,maxRot))*-1.0f;
 		if (invert)
-			v *= -1;
+			spin *= -1;
 		if (invert)
 			transform.localScale = transform.localScale * -1;
 		rigidbody.AddForce(transform.right * force);
-		rigidbody.AddRelativeTorque(transform.forward * v);
+		rigidbody.AddRelativeTorque(transform.forward * spin);
 
 	}
 
 	public void Update() {
-		// temp stays zero until the ground is hit; the tiny start value begins the t second
+		// timer stays zero until the ground is hit; the tiny start value begins the t second
 		// countdown.
-		if (!perm && temp != 0) {
-    		temp += Time.deltaTime;
-    		if (temp >= t)
+		if (!perm && timer != 0) {
+    		timer += Time.deltaTime;
+    		if (timer >= t)
     			Destroy(gameObject);
 		}
 
@@ -59,13 +59,13 @@ public class grenade  : MonoBehaviour
 		// On landing the grenade turns solid, gets random drag and spawns a damage area half a
 		// unit up owned by the thrower's team.
 		if (hitGround && other.tag == "suelo") {
-			GameObject gg;
+			GameObject blast;
 			collider.isTrigger = false;
 			rigidbody.drag = Random.Range(0.5f,2.0f);
-			gg = Instantiate(areaa, new Vector3(transform.position.x, transform.position.y+0.5f, transform.position.z), Quaternion.identity) as GameObject;
+			blast = Instantiate(areaa, new Vector3(transform.position.x, transform.position.y+0.5f, transform.position.z), Quaternion.identity) as GameObject;
 			gameObject.layer = 8;
-			temp = 0.00001f;
-			(gg.GetComponent(typeof(area)) as area).seT(team);
+			timer = 0.00001f;
+			(blast.GetComponent(typeof(area)) as area).seT(team);
 			if (!stay)
 				Destroy(gameObject);
 		}

@@ -22,18 +22,18 @@ public class jukeboxOrganicer : MonoBehaviour{
 			ready = false;
 			jukebox jb = gameObject.GetComponent(typeof(jukebox)) as jukebox;
 			// one and two must be valid indices in tracks, authors and webs before ready is set.
-			Texture2D temp = jb.tracks[one];
-			Texture2D temp2 = jb.tracks[two];
-			jb.tracks[one] = temp2;
-			jb.tracks[two] = temp;
-			temp = jb.authors[one];
-			temp2 = jb.authors[two];
-			jb.authors[one] = temp2;
-			jb.authors[two] = temp;
-			string stemp = jb.webs[one];
-			string stemp2 = jb.webs[two];
-			jb.webs[one] = stemp2;
-			jb.webs[two] = stemp;
+			Texture2D texOne = jb.tracks[one];
+			Texture2D texTwo = jb.tracks[two];
+			jb.tracks[one] = texTwo;
+			jb.tracks[two] = texOne;
+			texOne = jb.authors[one];
+			texTwo = jb.authors[two];
+			jb.authors[one] = texTwo;
+			jb.authors[two] = texOne;
+			string webOne = jb.webs[one];
+			string webTwo = jb.webs[two];
+			jb.webs[one] = webTwo;
+			jb.webs[two] = webOne;
 			one = -1;
 			two = -1;
 		}

@@ -23,10 +23,10 @@ public class musipad : MonoBehaviour
     {
         cooldowns = new float[18];
         int i = 0;
-        float[] array = cooldowns;
-        for (int length = array.Length; i < length; i++)
+        float[] timers = cooldowns;
+        for (int length = timers.Length; i < length; i++)
         {
-            array[i] = 0;
+            timers[i] = 0;
         }
     }
 
@@ -43,17 +43,17 @@ public class musipad : MonoBehaviour
     public virtual void Update()
     {
         int i = 0;
-        float[] array = cooldowns;
-        for (int length = array.Length; i < length; i++)
+        float[] timers = cooldowns;
+        for (int length = timers.Length; i < length; i++)
         {
-            if (!(array[i] <= 0))
+            if (!(timers[i] <= 0))
             {
-                array[i] = array[i] - Time.deltaTime;
+                timers[i] = timers[i] - Time.deltaTime;
             }
             // Cooldowns are clamped at zero so that the check in play sees an exact zero.
-            if (!(array[i] >= 0))
+            if (!(timers[i] >= 0))
             {
-                array[i] = 0;
+                timers[i] = 0;
             }
         }
     }

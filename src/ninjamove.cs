@@ -20,10 +20,10 @@ public class ninjamove : MonoBehaviour
         temp = 0.5f;
     }
 
-    public virtual void hurt(float q)
+    public virtual void hurt(float amount)
     {
-        // on and no are never set in this class, so they stay 0 and only q decides.
-        if (!(on > 0) && !(no > 0) && !(q <= 0))
+        // on and no are never set in this class, so they stay 0 and only amount decides.
+        if (!(on > 0) && !(no > 0) && !(amount <= 0))
         {
             gameObject.SendMessage("moveAway", 2);
         }

@@ -7,7 +7,7 @@ public class piernas : MonoBehaviour {
 	public float ratio = 0.15f;
 
 	movement mov;
-	float temp;
+	float timer;
 	int frame;
 
 	/// <summary>
@@ -19,9 +19,9 @@ public class piernas : MonoBehaviour {
 
 	public void Update(){
 		if(mov.actualSpeed <= 0)return;
-		temp += Time.deltaTime;
-		if(temp >= ratio){
-			temp = 0;
+		timer += Time.deltaTime;
+		if(timer >= ratio){
+			timer = 0;
 			frame = (frame+1)%tex.Length;
 			renderer.material.mainTexture = tex[frame];
 		}

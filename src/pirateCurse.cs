@@ -125,19 +125,19 @@ public class pirateCurse : MonoBehaviour
 				((movement)gameObject.GetComponent(typeof(movement))).resurrectable=false;
 			
 			
-				GameObject obj=null;
+				GameObject ghost=null;
 				
 				gameStatics data=(gameStatics) GameObject.Find("scripts").GetComponent(typeof(gameStatics));
 				
 				
 				// offset moves the spawn point toward the side the unit's direction comes from,
 				// depending on inverted.
-				obj=(GameObject)Instantiate(deadVersion,(gameObject.transform.position+Vector3.right*offset*(inverted?1:-1)),GameObject.Find("scripts").transform.rotation);
+				ghost=(GameObject)Instantiate(deadVersion,(gameObject.transform.position+Vector3.right*offset*(inverted?1:-1)),GameObject.Find("scripts").transform.rotation);
 				
 		
-				((general)obj.GetComponent(typeof(general))).invert=inverted;
+				((general)ghost.GetComponent(typeof(general))).invert=inverted;
 			
-				((general)obj.GetComponent(typeof(general))).activate(((general)GetComponent(typeof(general))).index,Mathf.Abs(_line)-1);
+				((general)ghost.GetComponent(typeof(general))).activate(((general)GetComponent(typeof(general))).index,Mathf.Abs(_line)-1);
 			
 				if(effect!=null)
 				Instantiate(effect,gameObject.transform.position+Vector3.right*offset*(inverted?1:-1),Quaternion.identity);

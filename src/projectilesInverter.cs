@@ -4,12 +4,12 @@ using UnityEngine;
 using UnityScript.Lang;
 
 /// <summary>
-/// Shows the attack texture while temp is counting down, and the normal one otherwise.
+/// Shows the attack texture while timer is counting down, and the normal one otherwise.
 /// </summary>
 [Serializable]
 public class projectilesInverter : MonoBehaviour
 {
-    private Texture2D text;
+    private Texture2D modified;
 
     public Texture2D normal;
 
@@ -31,7 +31,7 @@ public class projectilesInverter : MonoBehaviour
 
     private bool skip;
 
-    private float temp;
+    private float timer;
 
     public projectilesInverter()
     {
@@ -39,18 +39,18 @@ public class projectilesInverter : MonoBehaviour
 
     public virtual void Update()
     {
-        // temp is clamped to exactly 0 below, so this equality check can succeed.
-        if (temp == 0)
+        // timer is clamped to exactly 0 below, so this equality check can succeed.
+        if (timer == 0)
         {
             graphic.material.SetTexture("_MainTex", normal);
         }
         else
         {
             graphic.material.SetTexture("_MainTex", attack);
-            temp -= Time.deltaTime;
-            if (!(temp > 0))
+            timer -= Time.deltaTime;
+            if (!(timer > 0))
             {
-                temp = 0;
+                timer = 0;
             }
         }
     }
@@ -62,28 +62,27 @@ public class projectilesInverter : MonoBehaviour
     public virtual void imageModify(Texture2D tex)
     {
         Color[] pixels = tex.GetPixels(0);
-        text = new Texture2D(tex.width, tex.height, TextureFormat.ARGB32, false, false);
-        text.filterMode = FilterMode.Point;
-        Color[] array = pixels;
+        modified = new Texture2D(tex.width, tex.height, TextureFormat.ARGB32, false, false);
+        modified.filterMode = FilterMode.Point;
         int i = 0;
-        Color[] array3 = array;
-        for (int length = array3.Length; i < length; i++)
+        Color[] colors = pixels;
+        for (int length = colors.Length; i < length; i++)
         {
             // The white check comes first; without the continue, the black-to-white result would
             // be overwritten with black.
-            if (array3[i] == Color.black)
+            if (colors[i] == Color.black)
             {
-                array3[i] = Color.white;
+                colors[i] = Color.white;
                 continue;
             }
-            if (array3[i].a == 0)
+            if (colors[i].a == 0)
             {
                 continue;
             }
-            array3[i] = Color.black;
+            colors[i] = Color.black;
         }
-        text.SetPixels(pixels, 0);
-        text.Apply(false);
+        modified.SetPixels(pixels, 0);
+        modified.Apply(false);
     }
 
     public virtual void Main()

@@ -31,12 +31,11 @@ public class randomShoot : MonoBehaviour
 
     public virtual void randomize()
     {
-        Quaternion identity = Quaternion.identity;
-        Vector3 eulerAngles = new Vector3(0f, UnityEngine.Random.Range(-1f * dev, dev), 0f);
-        identity = Quaternion.Euler(eulerAngles);
+        Quaternion rot = Quaternion.identity;
+        rot = Quaternion.Euler(new Vector3(0f, UnityEngine.Random.Range(-1f * dev, dev), 0f));
         // The yaw is set on the local rotation, which replaces any existing local tilt; initRot is
         // not used.
-        transform.localRotation = identity;
+        transform.localRotation = rot;
     }
 
     public virtual void Main()

@@ -49,33 +49,33 @@ public class randomSound : MonoBehaviour
     /// </summary>
     public virtual int chooseSound()
     {
-        float num = 1f;
-        float num2 = UnityEngine.Random.Range(0f, 1f);
-        int num3 = 0;
+        float limit = 1f;
+        float roll = UnityEngine.Random.Range(0f, 1f);
+        int index = 0;
         if (freqOrder)
         {
             while (true)
             {
-                num -= num / 2f;
-                if (!(num2 < num))
+                limit -= limit / 2f;
+                if (!(roll < limit))
                 {
                     break;
                 }
                 // When the halving passes the last clip, the result wraps to index 0.
-                if (num3 >= clips.Length - 1)
+                if (index >= clips.Length - 1)
                 {
-                    num3 = 0;
+                    index = 0;
                     break;
                 }
-                num3++;
+                index++;
             }
         }
         else
         {
             // Uniform choice; a roll of exactly 1 is kept on the last clip.
-            num3 = Mathf.Min(Mathf.FloorToInt(num2 * clips.Length), clips.Length - 1);
+            index = Mathf.Min(Mathf.FloorToInt(roll * clips.Length), clips.Length - 1);
         }
-        return num3;
+        return index;
     }
 
     public virtual void Main()

@@ -32,17 +32,17 @@ public class randomTextures : MonoBehaviour
     public virtual void Awake()
     {
         // The index comes from the length of a1, so every other array must be at least that long.
-        int num = UnityEngine.Random.Range(0, a1.Length);
-        ((movement)GetComponent(typeof(movement))).corpseT = dead[num];
+        int index = UnityEngine.Random.Range(0, a1.Length);
+        ((movement)GetComponent(typeof(movement))).corpseT = dead[index];
         attack attack = (attack)GetComponent(typeof(attack));
-        attack.tex[0] = a1[num];
-        attack.tex[1] = a2[num];
-        transform.Find("graph/graphic1").renderer.material.mainTexture = a1[num];
+        attack.tex[0] = a1[index];
+        attack.tex[1] = a2[index];
+        transform.Find("graph/graphic1").renderer.material.mainTexture = a1[index];
         piernas piernas = (piernas)transform.Find("graph").transform.Find("graphic2").GetComponent(typeof(piernas));
-        piernas.tex[0] = p1[num];
-        piernas.tex[1] = p2[num];
-        piernas.tex[2] = p3[num];
-        transform.Find("graph/graphic2").renderer.material.mainTexture = p1[num];
+        piernas.tex[0] = p1[index];
+        piernas.tex[1] = p2[index];
+        piernas.tex[2] = p3[index];
+        transform.Find("graph/graphic2").renderer.material.mainTexture = p1[index];
     }
 
     public virtual void Main()

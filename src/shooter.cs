@@ -8,12 +8,12 @@ public class shooter : MonoBehaviour {
 	public GameObject graphic;
 	public Texture2D texAtt;
 
-	float temp;
+	float timer;
 	float animTemp;
 	Texture back;
 
 	public void Start(){
-		temp = ratio;
+		timer = ratio;
 	}
 
 	/// <summary>
@@ -24,9 +24,9 @@ public class shooter : MonoBehaviour {
 			animTemp -= Time.deltaTime;
 			if(animTemp <= 0)graphic.renderer.material.mainTexture = back;
 		}
-		temp -= Time.deltaTime;
-		if(temp > 0)return;
-		temp = ratio;
+		timer -= Time.deltaTime;
+		if(timer > 0)return;
+		timer = ratio;
 		Transform spawner = transform.Find("spawner");
 		GameObject shot = (GameObject)Instantiate(projectile, spawner.position, spawner.rotation);
 		(shot.GetComponent(typeof(grenade)) as grenade).seT((GetComponent(typeof(general)) as general).invert, gameObject.tag);
@@ -37,6 +37,6 @@ public class shooter : MonoBehaviour {
 	}
 
 	public void ResetAttackTemp(float t){
-		temp = t;
+		timer = t;
 	}
 }

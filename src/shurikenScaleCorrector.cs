@@ -12,9 +12,9 @@ public class shurikenScaleCorrector : MonoBehaviour
 			// positive again.
 			if (!(base.transform.lossyScale.z >= 0f))
 			{
-				float num = base.transform.localScale.z * -1f;
+				float z = base.transform.localScale.z * -1f;
 				Vector3 localScale = base.transform.localScale;
-				localScale.z = (num);
+				localScale.z = (z);
 				base.transform.localScale = (localScale);
 			}
 		}

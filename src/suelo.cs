@@ -12,7 +12,7 @@ public class suelo : MonoBehaviour {
 	public void Update () {
 		RaycastHit hit;
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-        if (collider.Raycast (ray, out hit, 1000)== true){
+        if (collider.Raycast (ray, out hit, 1000)){
             currentCol= hit.point;
         }
 	}
@@ -21,14 +21,14 @@ public class suelo : MonoBehaviour {
 	/// Returns the boxed floor point under the touch with that fingerId, or null when that finger
 	/// is absent or its ray misses the floor.
 	/// </summary>
-	public object check(int i){
+	public object check(int fingerId){
 		int j = 0;
 		RaycastHit hit;
 		Ray ray;
 		for(j= 0; j<Input.touchCount; j++){
-			if(Input.touches[j].fingerId == i){
+			if(Input.touches[j].fingerId == fingerId){
 				ray=Camera.main.ScreenPointToRay(Input.touches[j].position);
-				if(collider.Raycast(ray,out hit,1000)==true){
+				if(collider.Raycast(ray,out hit,1000)){
 					return hit.point;
 				}
 			}

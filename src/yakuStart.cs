@@ -8,9 +8,9 @@ public class yakuStart : MonoBehaviour
 
 	public virtual void Start()
 	{
-		movement movement1 = (movement)base.GetComponent(typeof(movement));
+		movement mov = (movement)base.GetComponent(typeof(movement));
 		// Holds the unit still for its first 1.2 movement seconds.
-		movement1.freeze = 1.2f;
+		mov.freeze = 1.2f;
 		base.transform.Find("graph").Find("graphic1").renderer.material.SetTexture("_MainTex", tex);
 	}
 }
