@@ -276,7 +276,7 @@ public class minigame1 : MonoBehaviour
 			
 			int i=UnityEngine.Random.Range(0,props.Length);
 			
-			GameObject obj=null;
+			GameObject unit=null;
 
 			// Adds the collider's half width, minus its center offset, scaled by the prop's x
 			// scale, so the spawned unit's edge lines up with markers[4].
@@ -288,12 +288,12 @@ public class minigame1 : MonoBehaviour
 
 			// Every spawned unit is placed at markers[4] in x, on the z of bars2[lane], and is
 			// marked inverted.
-			obj=(GameObject) Instantiate(props[i],new Vector3(markers[4].position.x+center,markers[4].position.y+voffset,bars2[lane].transform.position.z),this.transform.rotation);
+			unit=(GameObject) Instantiate(props[i],new Vector3(markers[4].position.x+center,markers[4].position.y+voffset,bars2[lane].transform.position.z),this.transform.rotation);
 		
 		
-			((general)(obj.GetComponent(typeof(general)))).invert=true;
+			((general)(unit.GetComponent(typeof(general)))).invert=true;
 		
-			((general)(obj.GetComponent(typeof(general)))).activate(i,lane);
+			((general)(unit.GetComponent(typeof(general)))).activate(i,lane);
 	
 		}
 	
@@ -345,15 +345,14 @@ public class minigame1 : MonoBehaviour
 						possible.Add(i);
 				}
 			
-				object temp=possible[UnityEngine.Random.Range(0,possible.Count)];
-				maker((int)temp);
+				maker((int)possible[UnityEngine.Random.Range(0,possible.Count)]);
 				// The lane spawner fires once per second.
 				nexTime=1f;
 			}
 		
 			
 			
-			bool flag=false;
+			bool picked=false;
 			
 			levelizeIA();
 			
@@ -375,18 +374,18 @@ public class minigame1 : MonoBehaviour
 				if(reveal2!=0)
 				{
 		
-				flag=false;
+				picked=false;
 		
 				// Keeps drawing until the random number is at least 1/time. A unit whose time is 1
 				// or less never passes this test and the loop never ends.
-				while(!flag)
+				while(!picked)
 				{
 					actualid2=UnityEngine.Random.Range(0,props.Length);
 				
 					float p=1/((general)props[actualid2].GetComponent(typeof(general))).time;
 				
 					if(UnityEngine.Random.Range(0,1f)>=p)
-						flag=true;
+						picked=true;
 				}
 		
 				j2tm=((general) data.ejercito2[actualid2].GetComponent(typeof(general))).time;
