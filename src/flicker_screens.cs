@@ -61,10 +61,9 @@ public class flicker_screens : MonoBehaviour
         states = new bool[screens];
         flickering = new bool[screens];
         int j = 0;
-        bool[] flags = flickering;
-        for (int length = flags.Length; j < length; j++)
+        for (int length = flickering.Length; j < length; j++)
         {
-            flags[j] = false;
+            flickering[j] = false;
         }
         // Column-major scan: the first opaque pixel found that lies in no known rectangle is taken
         // as that rectangle's bottom-left corner.
@@ -114,15 +113,14 @@ public class flicker_screens : MonoBehaviour
     {
         bool result = false;
         int i = 0;
-        Rect[] known = rects;
-        for (int length = known.Length; i < length; i++)
+        for (int length = rects.Length; i < length; i++)
         {
             bool inside = result;
             // Once a match is found the remaining rectangles are skipped, and unfilled default
             // rectangles never contain a point.
             if (!result)
             {
-                inside = known[i].Contains(vec);
+                inside = rects[i].Contains(vec);
             }
             result = inside;
         }

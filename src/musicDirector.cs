@@ -153,13 +153,12 @@ public class musicDirector : MonoBehaviour
 		{
 			pool.Add(i);
 		}
-		int[] extras = ex;
 		checked
 		{
-			int count = extras.Length;
+			int count = ex.Length;
 			for (int j = 0; j < count; j++)
 			{
-				pool.Add(extras[j]);
+				pool.Add(ex[j]);
 			}
 			player.tracks = new string[pool.Count];
 			i = 0;
